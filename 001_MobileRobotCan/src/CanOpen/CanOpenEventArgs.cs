@@ -1,0 +1,10 @@
+namespace MobileRobot.Can.CanOpen
+{
+    #region CanOpenEventHandler
+    /// <summary>
+    /// CanOpen received event handler
+    /// </summary>
+    /// <param name="e">CanOpen received data</param>
+    public delegate void CanOpenEventHandler(CanOpenEventArgs e);
+    #endregion
+}
