@@ -18,4 +18,31 @@ namespace MobileRobot.Can
         [BaudSpeedAttribute("800 Baud","0-0-2-4",   "0-0-3-3",  "0-0-4-2",  "0-4-1-1")] Baud_800,
         [BaudSpeedAttribute("1000 Baud","0-0-1-3",  "0-0-2-2",  "0-0-3-1",  "0-3-1-0")] Baud_1000,
     }
+
+    /******************************************************************************************************************************
+    ******************************************************************************************************************************/
+    /** BaudSpeedAttribute: the speed's name and four bit timings of the adapter, such as "3-0-5-7"
+    *******************************************************************************************************************************/
+    [System.AttributeUsage(System.AttributeTargets.Field)]
+    public class BaudSpeedAttribute : System.Attribute
+    {
+        private string _name;
+        private string[] _timings;
+
+        public string Name
+        {
+            get { return _name; }
+        }
+
+        public string[] Timings
+        {
+            get { return _timings; }
+        }
+
+        public BaudSpeedAttribute(string name, string timing1, string timing2, string timing3, string timing4)
+        {
+            _name = name;
+            _timings = new string[] { timing1, timing2, timing3, timing4 };
+        }
+    }
 }

@@ -7,4 +7,11 @@ namespace MobileRobot.Can.CanOpen
     /// <param name="e">CanOpen received data</param>
     public delegate void CanOpenEventHandler(CanOpenEventArgs e);
     #endregion
+
+    /// <summary>
+    /// CanOpen received data
+    /// </summary>
+    public class CanOpenEventArgs : System.EventArgs
+    {
+    }
 }

@@ -107,4 +107,23 @@ namespace MobileRobot.Can.CanOpen
         [ObjectTypeAttribute("NMT services 2")]
         NMT_services2 = 2026
     }
+
+    /// <summary>
+    /// CanOpen ObjectType description
+    /// </summary>
+    [System.AttributeUsage(System.AttributeTargets.Field)]
+    public class ObjectTypeAttribute : System.Attribute
+    {
+        private string _description;
+
+        public string Description
+        {
+            get { return _description; }
+        }
+
+        public ObjectTypeAttribute(string description)
+        {
+            _description = description;
+        }
+    }
 }
