@@ -7,7 +7,7 @@
  */
 using System;
 using System.IO;
-using SharpZipLib.BZip2;
+using ICSharpCode.SharpZipLib.BZip2;
 
 namespace SharpZipLib.BZip2
 {

@@ -7,9 +7,9 @@
  */
 using System;
 using System.IO;
-using SharpZipLib.Checksums;
-using SharpZipLib.Zip.Compression;
-using SharpZipLib.Zip.Compression.Streams;
+using ICSharpCode.SharpZipLib.Checksum;
+using ICSharpCode.SharpZipLib.Zip.Compression;
+using ICSharpCode.SharpZipLib.Zip.Compression.Streams;
 
 namespace SharpZipLib.GZip
 {
@@ -124,7 +124,7 @@ namespace SharpZipLib.GZip
 				WriteHeader();
 			}
 			// The CRC is updated before compression, so it covers exactly the caller's bytes.
-			crc.Update(buffer, offset, count);
+			crc.Update(new ArraySegment<byte>(buffer, offset, count));
 			base.Write(buffer, offset, count);
 		}
 		
