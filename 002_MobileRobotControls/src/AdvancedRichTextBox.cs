@@ -769,7 +769,7 @@ namespace MobileRobot.Controls
         protected override void OnKeyDown(System.Windows.Forms.KeyEventArgs e)
         {
             base.OnKeyDown(e);
-            if (e.Control == true && e.KeyValue == 86)
+            if (e.Control == true && e.KeyCode == Keys.V)
             {
                 _undoBuffer.Add(Rtf, "Paste");
             }
@@ -778,7 +778,7 @@ namespace MobileRobot.Controls
         protected override void OnKeyUp(System.Windows.Forms.KeyEventArgs e)
         {
             base.OnKeyUp(e);
-            if (e.Control == true && e.KeyValue == 86)
+            if (e.Control == true && e.KeyCode == Keys.V)
             {
                 MarkupAll();
             }

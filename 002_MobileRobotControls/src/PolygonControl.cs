@@ -634,11 +634,11 @@ namespace MobileRobot.Controls
         {
             base.OnKeyDown(e);
 
-            if (_tsCopy.Enabled && e.Control && e.KeyValue == (int)('C'))
+            if (_tsCopy.Enabled && e.Control && e.KeyCode == Keys.C)
                 OnCopy(null, EventArgs.Empty);
-            if (_tsCut.Enabled && e.Control && e.KeyValue == (int)('X'))
+            if (_tsCut.Enabled && e.Control && e.KeyCode == Keys.X)
                 OnCut(null, EventArgs.Empty);
-            if (_tsPaste.Enabled && e.Control && e.KeyValue == (int)('V'))
+            if (_tsPaste.Enabled && e.Control && e.KeyCode == Keys.V)
                 OnPaste(null, EventArgs.Empty);
 
             if (_tsDelete.Enabled && e.KeyData == Keys.Delete)

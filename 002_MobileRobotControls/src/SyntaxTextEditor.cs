@@ -216,6 +216,7 @@ namespace MobileRobot.Controls
 			_leftPanel.Width					= 5;
 			_leftPanel.RightToLeft				= RightToLeft.Yes;
 			_leftPanel.ScrollBars				= RichTextBoxScrollBars.None;
+			_leftPanel.WordWrap					= false;
 			_leftPanel.VScroll					+= new EventHandler(OnScrollLeft);
 
 			_tsUndo.Enabled						= rtf.CanUndo;

@@ -1,0 +1,268 @@
+/*
+ * Stand-in for Managed DirectX's Direct3D (Microsoft.DirectX.Direct3D), a Windows renderer that no
+ * registry serves and these machines can't run. It holds only what the 3D controls call: a device
+ * that can be created and keeps its render states, lights and transforms; vertex buffers whose
+ * Lock returns an array of the vertex type; meshes, textures, fonts and sprites made from what they
+ * are given (a mesh from a stream comes with no materials). Drawing and presenting do nothing.
+ */
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+
+namespace Microsoft.DirectX.Direct3D
+{
+    #region Enumerations
+
+    public enum DeviceType { Hardware = 1, Reference = 2 }
+    [Flags] public enum CreateFlags { SoftwareVertexProcessing = 32, HardwareVertexProcessing = 64 }
+    public enum SwapEffect { Discard = 1 }
+    public enum DepthFormat { D16 = 80, L16 = 81 }
+    public enum PresentInterval { Immediate = -2147483648 }
+    public enum Format { Unknown = 0 }
+    public enum MultiSampleType { None = 0, TwoSamples = 2 }
+    [Flags] public enum ClearFlags { Target = 1, ZBuffer = 2 }
+    public enum LightType { Directional = 3 }
+    public enum Cull { None = 1, CounterClockwise = 3 }
+    public enum Blend { InvSourceColor = 4, BlendFactor = 14 }
+    public enum BlendOperation { Add = 1 }
+    public enum FillMode { Point = 1, WireFrame = 2, Solid = 3 }
+    public enum PrimitiveType { LineStrip = 3, TriangleList = 4 }
+    [Flags] public enum VertexFormats { Position = 2, Normal = 16, Texture1 = 256 }
+    public enum Usage { None = 0 }
+    public enum Pool { Managed = 1 }
+    [Flags] public enum LockFlags { None = 0 }
+    [Flags] public enum MeshFlags { SystemMemory = 272 }
+    [Flags] public enum SpriteFlags { AlphaBlend = 16, SortTexture = 64 }
+
+    #endregion
+
+    public class PresentParameters
+    {
+        public bool Windowed;
+        public SwapEffect SwapEffect;
+        public bool EnableAutoDepthStencil;
+        public DepthFormat AutoDepthStencilFormat;
+        public int MultiSampleQuality;
+        public PresentInterval PresentationInterval;
+        public int BackBufferCount;
+        public Format BackBufferFormat;
+        public int BackBufferHeight;
+        public int BackBufferWidth;
+        public MultiSampleType MultiSample;
+    }
+
+    public struct Material
+    {
+        public Color Ambient;
+        public Color Diffuse;
+        public Color Specular;
+    }
+
+    public struct ExtendedMaterial
+    {
+        public Material Material3D;
+        public string TextureFilename;
+    }
+
+    public class Light
+    {
+        public LightType Type;
+        public Color Diffuse;
+        public Color Ambient;
+        public Vector3 Direction;
+        public bool Enabled;
+    }
+
+    public class RenderStates
+    {
+        public Cull CullMode;
+        public bool AlphaBlendEnable;
+        public Blend SourceBlend;
+        public Blend DestinationBlend;
+        public Color BlendFactor;
+        public BlendOperation BlendOperation;
+        public FillMode FillMode = FillMode.Solid;
+        public bool Lighting;
+        public float PointSize;
+        public bool ZBufferEnable;
+        public Color Ambient;
+    }
+
+    public class Transforms
+    {
+        public Matrix World = Matrix.Identity;
+        public Matrix View = Matrix.Identity;
+        public Matrix Projection = Matrix.Identity;
+    }
+
+    public class AdapterDetails
+    {
+        public string Description
+        {
+            get { return "DirectX stand-in (no rendering)"; }
+        }
+    }
+
+    public class AdapterInformation
+    {
+        public AdapterDetails Information
+        {
+            get { return new AdapterDetails(); }
+        }
+    }
+
+    public static class Manager
+    {
+        public static AdapterInformation[] Adapters
+        {
+            get { return new AdapterInformation[] { new AdapterInformation() }; }
+        }
+    }
+
+    /// <summary>
+    /// Base of the stand-in's disposable objects
+    /// </summary>
+    public class Resource : IDisposable
+    {
+        private bool _disposed;
+
+        public bool Disposed
+        {
+            get { return _disposed; }
+        }
+
+        public virtual void Dispose()
+        {
+            _disposed = true;
+        }
+    }
+
+    public class Device : Resource
+    {
+        private RenderStates _renderState = new RenderStates();
+        private Transforms _transform = new Transforms();
+        private Light[] _lights = new Light[8];
+
+        public event EventHandler Disposing;
+        public event CancelEventHandler DeviceResizing;
+        public event EventHandler DeviceReset;
+
+        public RenderStates RenderState { get { return _renderState; } }
+        public Transforms Transform { get { return _transform; } }
+        public Light[] Lights { get { return _lights; } }
+        public VertexFormats VertexFormat { get; set; }
+        public Material Material { get; set; }
+
+        public Device(int adapter, DeviceType deviceType, Control renderWindow, CreateFlags behaviorFlags, PresentParameters[] presentationParameters)
+        {
+            for (int i = 0; i < _lights.Length; i++) _lights[i] = new Light();
+        }
+
+        public override void Dispose()
+        {
+            if (Disposing != null) Disposing(this, EventArgs.Empty);
+            base.Dispose();
+        }
+
+        public void SetStreamSource(int streamNumber, VertexBuffer streamData, int offsetInBytes) { }
+        public void SetTexture(int stage, Texture texture) { }
+        public void DrawPrimitives(PrimitiveType primitiveType, int startVertex, int primitiveCount) { }
+        public void Clear(ClearFlags flags, Color color, float zdepth, int stencil) { }
+        public void BeginScene() { }
+        public void EndScene() { }
+        public void Present() { }
+    }
+
+    public class VertexBuffer : Resource
+    {
+        private Array _data;
+
+        public VertexBuffer(Type typeVertexType, int numVerts, Device device, Usage usage, VertexFormats vertexFormat, Pool pool)
+        {
+            _data = Array.CreateInstance(typeVertexType, numVerts);
+        }
+
+        public Array Lock(int offsetToLock, LockFlags flags)
+        {
+            return _data;
+        }
+
+        public void Unlock() { }
+    }
+
+    public class Texture : Resource
+    {
+        private Bitmap _bitmap;
+
+        public Texture(Bitmap bitmap)
+        {
+            _bitmap = bitmap;
+        }
+    }
+
+    public static class TextureLoader
+    {
+        public static Texture FromStream(Device device, Stream stream)
+        {
+            return new Texture(new Bitmap(stream));
+        }
+
+        public static Texture FromFile(Device device, string srcFile)
+        {
+            return new Texture(new Bitmap(srcFile));
+        }
+    }
+
+    public class Mesh : Resource
+    {
+        public static Mesh Sphere(Device device, float radius, int slices, int stacks)
+        {
+            return new Mesh();
+        }
+
+        public static Mesh TextFromFont(Device device, System.Drawing.Font font, string text, float deviation, float extrusion)
+        {
+            return new Mesh();
+        }
+
+        public static Mesh FromStream(Stream stream, MeshFlags options, Device device, out ExtendedMaterial[] materials)
+        {
+            materials = new ExtendedMaterial[0];
+            return new Mesh();
+        }
+
+        public void DrawSubset(int attributeID) { }
+    }
+
+    public class Sprite : Resource
+    {
+        public Sprite(Device device) { }
+        public void Begin(SpriteFlags flags) { }
+        public void End() { }
+    }
+
+    public class Font : Resource
+    {
+        public Font(Device device, System.Drawing.Font font) { }
+        public int DrawText(Sprite sprite, string text, int x, int y, Color color) { return 0; }
+    }
+
+    public static class CustomVertex
+    {
+        public struct PositionNormalTextured
+        {
+            public float X, Y, Z;
+            public float Nx, Ny, Nz;
+            public float Tu, Tv;
+
+            public PositionNormalTextured(float xvalue, float yvalue, float zvalue, float nxvalue, float nyvalue, float nzvalue, float u, float v)
+            {
+                X = xvalue; Y = yvalue; Z = zvalue;
+                Nx = nxvalue; Ny = nyvalue; Nz = nzvalue;
+                Tu = u; Tv = v;
+            }
+        }
+    }
+}

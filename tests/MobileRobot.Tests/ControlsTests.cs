@@ -1,0 +1,108 @@
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using MobileRobot.Controls;
+using MobileRobot.LinearAlgebra;
+using Xunit;
+
+namespace MobileRobot.Tests
+{
+    public class ControlsTests
+    {
+        private static Polygon Square()
+        {
+            Polygon p = new Polygon();
+            p.Add(0, 0); p.Add(2, 0); p.Add(2, 2); p.Add(0, 2);
+            return p;
+        }
+
+        [Fact]
+        public void PolygonControlKeepsItsPolygonThroughResizeAndCornerMoves()
+        {
+            using (Form form = new Form())
+            {
+                PolygonControl control = new PolygonControl();
+                control.Bounds = new Rectangle(10, 10, 110, 110);
+                form.Controls.Add(control);
+                control.Polygon = Square();
+                form.Show();
+                control.Focus();
+                Application.DoEvents();
+
+                control.Draging = true;
+                control.Size = new Size(210, 110);
+                control.Draging = false;
+                Assert.Equal(Square().Points.Select(p => p.ToString()), control.Polygon.Points.Select(p => p.ToString()));
+                Assert.Equal(100, control.ZoomX, 6);
+
+                MobileRobot.LinearAlgebra.Point corner = control.ShowPolygon[2];
+                WinForms.Mouse(control, "OnMouseDown", corner.X, corner.Y);
+                WinForms.Mouse(control, "OnMouseMove", corner.X - 50, corner.Y);
+                WinForms.Mouse(control, "OnMouseUp", corner.X - 50, corner.Y);
+                Assert.Equal(1.5, control.Polygon[2].X, 6);
+                Assert.Equal(2, control.Polygon[2].Y, 6);
+
+                corner = control.ShowPolygon[3];
+                double bowTieX = control.ShowPolygon[1].X, bowTieY = (control.ShowPolygon[0].Y + corner.Y) / 2;
+                WinForms.Mouse(control, "OnMouseDown", corner.X, corner.Y);
+                WinForms.Mouse(control, "OnMouseMove", bowTieX, bowTieY);
+                WinForms.Mouse(control, "OnMouseUp", bowTieX, bowTieY);
+                Assert.Equal(0, control.Polygon[3].X, 6);
+                Assert.Equal(2, control.Polygon[3].Y, 6);
+            }
+        }
+
+        [Fact]
+        public void PolygonControlMenuRaisesItsEventsAndWorldControlOffersNoCut()
+        {
+            using (Form form = new Form())
+            {
+                PolygonControl control = new PolygonControl();
+                form.Controls.Add(control);
+                control.Polygon = Square();
+                int cuts = 0, deletes = 0;
+                control.PolyCut += (s, e) => cuts++;
+                control.PolyDelete += (s, e) => deletes++;
+                form.Show();
+                control.Focus();
+
+                WinForms.Call(control, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.X));
+                WinForms.Call(control, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+                Assert.Equal(1, cuts);
+                Assert.Equal(1, deletes);
+                Assert.Empty(form.Controls);
+                Assert.NotNull(WinForms.Field<ToolStripMenuItem>(control, "_tsCut").Image);
+
+                WorldControl world = new WorldControl();
+                RobotControl robot = new RobotControl();
+                Assert.False(WinForms.Field<ToolStripMenuItem>(world, "_tsCut").Enabled);
+                Assert.False(WinForms.Field<ToolStripMenuItem>(robot, "_tsDelete").Enabled);
+            }
+        }
+
+        [Fact]
+        public void SyntaxTextEditorSavesAndReopensAFile()
+        {
+            using (Form form = new Form())
+            {
+                SyntaxTextEditor editor = new SyntaxTextEditor();
+                editor.Dock = DockStyle.Fill;
+                form.Controls.Add(editor);
+                editor.MarkupEntries.Add(@"\bCAN\b", Color.Blue, FontStyle.Bold, 0);
+                form.Show();
+                editor.Text = "CAN.Open /tmp/x\nNMT.StartRemoteNode 5";
+
+                string file = Path.GetTempFileName();
+                editor.SaveFile(file);
+                editor.OnNew(null, null);
+                Assert.Equal("", editor.Text);
+                editor.OpenFile(file);
+                File.Delete(file);
+
+                Assert.Equal("CAN.Open /tmp/x\nNMT.StartRemoteNode 5", editor.TextUniform);
+                Assert.Equal(file, editor.FileName);
+            }
+        }
+    }
+}
