@@ -14,7 +14,7 @@ namespace MobileRobot.Studio
 	/// <summary>
 	/// Delegate for UpdateSimulation event.
 	/// </summary>
-	public delegate void UpdateSimulationHandler(object sender, SimulationState state);
+	public delegate void UpdateSimulationHandler(SimulationControl sender, SimulationState state);
 
 	/// <summary>
 	/// Represents a component to play 3d simulation sample by sample.

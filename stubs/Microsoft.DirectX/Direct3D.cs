@@ -3,7 +3,8 @@
  * registry serves and these machines can't run. It holds only what the 3D controls call: a device
  * that can be created and keeps its render states, lights and transforms; vertex buffers whose
  * Lock returns an array of the vertex type; meshes, textures, fonts and sprites made from what they
- * are given (a mesh from a stream comes with no materials). Drawing and presenting do nothing.
+ * are given (a mesh from a stream comes with no materials). Drawing does nothing; presenting fills
+ * the render window with the colour it was last cleared to.
  */
 using System;
 using System.ComponentModel;
@@ -144,6 +145,8 @@ namespace Microsoft.DirectX.Direct3D
         private RenderStates _renderState = new RenderStates();
         private Transforms _transform = new Transforms();
         private Light[] _lights = new Light[8];
+        private Control _renderWindow;
+        private Color _clearColor = Color.Black;
 
         public event EventHandler Disposing;
         public event CancelEventHandler DeviceResizing;
@@ -157,6 +160,7 @@ namespace Microsoft.DirectX.Direct3D
 
         public Device(int adapter, DeviceType deviceType, Control renderWindow, CreateFlags behaviorFlags, PresentParameters[] presentationParameters)
         {
+            _renderWindow = renderWindow;
             for (int i = 0; i < _lights.Length; i++) _lights[i] = new Light();
         }
 
@@ -169,10 +173,15 @@ namespace Microsoft.DirectX.Direct3D
         public void SetStreamSource(int streamNumber, VertexBuffer streamData, int offsetInBytes) { }
         public void SetTexture(int stage, Texture texture) { }
         public void DrawPrimitives(PrimitiveType primitiveType, int startVertex, int primitiveCount) { }
-        public void Clear(ClearFlags flags, Color color, float zdepth, int stencil) { }
+        public void Clear(ClearFlags flags, Color color, float zdepth, int stencil) { _clearColor = color; }
         public void BeginScene() { }
         public void EndScene() { }
-        public void Present() { }
+
+        public void Present()
+        {
+            using (Graphics g = _renderWindow.CreateGraphics())
+                g.Clear(_clearColor);
+        }
     }
 
     public class VertexBuffer : Resource

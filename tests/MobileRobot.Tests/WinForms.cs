@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -37,10 +39,35 @@ namespace MobileRobot.Tests
             Call(control, handler, new MouseEventArgs(MouseButtons.Left, 1, (int)Math.Round(x), (int)Math.Round(y), 0));
         }
 
-        public static void Click(ToolStripItem item)
+        public static T Find<T>() where T : Form
         {
-            item.PerformClick();
-            Application.DoEvents();
+            return Application.OpenForms.OfType<T>().LastOrDefault();
+        }
+
+        /// <summary>Answers the next modal window that the answer accepts; dispose the timer after the call that opens it.</summary>
+        public static Timer Answer(Func<Form, bool> answer)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                    if (form.Visible && answer(form)) { timer.Stop(); return; }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>Answers the next message box with the given result and keeps its text.</summary>
+        public static Timer AnswerMessage(DialogResult result, List<string> texts)
+        {
+            return Answer(form =>
+            {
+                if (form.GetType().Name != "MessageBoxForm") return false;
+                texts.Add(Field<string>(form, "msgbox_text"));
+                form.DialogResult = result;
+                return true;
+            });
         }
     }
 }

@@ -12,11 +12,11 @@ namespace MobileRobot.Studio.Editors
     {
         public RrtsEditor(MobileRobotEngine engine)
         {
+            _engine = engine;
             //
             // Required for Windows Form Designer support
             //
             InitializeComponent();
-            _engine = engine;
             _rrt = _engine.RRT;
             _rrt.BuildingTree -= _rrt_BuildingTree;
             _rrt.BuildingTree += _rrt_BuildingTree;
@@ -367,7 +367,7 @@ namespace MobileRobot.Studio.Editors
 
         private void treeData_SelectionChanged(object sender, EventArgs e)
         {
-            if (treeData.SelectedRows.Count > 0)
+            if (treeData.SelectedRows.Count > 0 && treeData.SelectedRows[0].Cells[0].Value != null)
             {
                 DataGridViewCellCollection cells = treeData.SelectedRows[0].Cells;
                 _selectedConfiguration.LocationX = (double)cells[0].Value;

@@ -9,6 +9,7 @@ using MobileRobot.Core.World;
 using MobileRobot.LinearAlgebra;
 using MobileRobot.Studio.Properties;
 using Polygon = MobileRobot.LinearAlgebra.Polygon;
+using Point = System.Drawing.Point;
 
 namespace MobileRobot.Studio.Editors
 {

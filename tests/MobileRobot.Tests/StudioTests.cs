@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using MobileRobot.Controls;
+using MobileRobot.Controls3d;
+using MobileRobot.Core;
+using MobileRobot.Core.Rrt;
+using MobileRobot.Studio;
+using MobileRobot.Studio.Editors;
+using Xunit;
+
+namespace MobileRobot.Tests
+{
+    public class StudioTests
+    {
+        private static MainForm ShowMainForm()
+        {
+            MainForm form = new MainForm();
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        private static MobileRobotEngine Engine(MainForm form)
+        {
+            return WinForms.Field<MobileRobotEngine>(form, "_engine");
+        }
+
+        [Fact]
+        public void FileMenuLoadsReloadsAndDescribesTheProject()
+        {
+            using (MainForm form = ShowMainForm())
+            {
+                Viewport3d viewport = WinForms.Field<Viewport3d>(form, "viewport3d");
+                Assert.True(viewport.ShowIntro);
+
+                List<string> messages = new List<string>();
+                using (WinForms.AnswerMessage(DialogResult.OK, messages))
+                    WinForms.Call(form, "LoadProject", "/nonexistent/project.mrp");
+                Assert.Contains("is not exist", messages.Single());
+                Assert.False(WinForms.Field<ToolStripMenuItem>(form, "miPlanning").Enabled);
+
+                WinForms.Call(form, "LoadProject", Sample.ProjectFile);
+                Assert.Equal(Sample.ProjectFile, WinForms.Field<ToolStripStatusLabel>(form, "tsFileName").Text);
+                Assert.True(WinForms.Field<ToolStripMenuItem>(form, "miPlanning").Enabled);
+                Assert.False(viewport.ShowIntro);
+                Assert.Equal(5, viewport.Objects.Count);
+                Assert.Equal("Loc.X: -1.6000", viewport.Lines[0]);
+
+                WinForms.Field<ToolStripMenuItem>(form, "miReload").PerformClick();
+                Assert.Equal(5, viewport.Objects.Count);
+
+                string[] info = null;
+                using (WinForms.Answer(f => f is ProjectInfo && (info = WinForms.Field<TextBox>(f, "txtInfo").Lines) != null && (f.DialogResult = DialogResult.OK) == DialogResult.OK))
+                    WinForms.Field<ToolStripMenuItem>(form, "miProjectInfo").PerformClick();
+                Assert.Contains("Obstacles: 3", info);
+                Assert.Contains(info, line => line.StartsWith("World: 4.00 x 3.00"));
+
+                string about = null;
+                using (WinForms.Answer(f => f is About && (about = WinForms.Field<Label>(f, "lblName").Text) != null && (f.DialogResult = DialogResult.OK) == DialogResult.OK))
+                    WinForms.Field<ToolStripMenuItem>(form, "btnHelp").PerformClick();
+                Assert.StartsWith("Mobile robot studio", about);
+
+                WinForms.Field<ToolStripMenuItem>(form, "mi_Wire").PerformClick();
+                WinForms.Field<ToolStripMenuItem>(form, "mi_Manual").PerformClick();
+                WinForms.Field<ToolStripMenuItem>(form, "miZoomPlus").PerformClick();
+                Assert.True(viewport.WireStyle);
+                Assert.True(viewport.EnableWorldManual);
+                Assert.Equal(-0.1, viewport.ZoomFactor, 9);
+
+                WinForms.Field<ToolStripMenuItem>(form, "exitToolStripMenuItem").PerformClick();
+                Assert.True(form.IsDisposed || !form.Visible);
+            }
+        }
+
+        [Fact]
+        public void PlanningBuildsAPathThatTheSimulationPlays()
+        {
+            using (MainForm form = ShowMainForm())
+            {
+                WinForms.Call(form, "LoadProject", Sample.ProjectFile);
+                MobileRobotEngine engine = Engine(form);
+
+                List<string> messages = new List<string>();
+                using (WinForms.AnswerMessage(DialogResult.No, messages))
+                    WinForms.Field<ToolStripMenuItem>(form, "mi_simStart").PerformClick();
+                Assert.Equal("Path is not exist! Build RRT?", messages.Single());
+
+                WinForms.Field<ToolStripMenuItem>(form, "miBuildRRT").PerformClick();
+                RrtsEditor editor = WinForms.Find<RrtsEditor>();
+                TextBox stepSize = WinForms.Field<TextBox>(editor, "txtStepSize");
+                stepSize.Text = "0,1x";
+                Assert.Equal(false, stepSize.Tag);
+                using (WinForms.AnswerMessage(DialogResult.OK, messages))
+                    WinForms.Field<Button>(editor, "btnGenerateTree").PerformClick();
+                Assert.Equal("Input text error!", messages.Last());
+                Assert.False(engine.RRT.PathFinded);
+
+                stepSize.Text = "0.1";
+                WinForms.Field<Button>(editor, "btnGenerateTree").PerformClick();
+                Assert.True(engine.RRT.PathFinded);
+                Assert.Equal("Path finded", WinForms.Field<Label>(editor, "lblPathFinded").Text);
+                Assert.Equal(engine.RRT.Path.Count, WinForms.Field<DataGridView>(editor, "treeData").Rows.Count);
+                WinForms.Field<Button>(editor, "btnOptimalizePath").PerformClick();
+                Assert.Equal(engine.RRT.Path.Count, WinForms.Field<DataGridView>(editor, "treeData").Rows.Count);
+                WinForms.Field<Button>(editor, "btnOk").PerformClick();
+
+                WinForms.Field<ToolStripMenuItem>(form, "mi_simStart").PerformClick();
+                SimulationControl simulation = WinForms.Field<SimulationControl>(form, "simControl");
+                Assert.Equal(SimulationState.Play, simulation.State);
+                WinForms.Field<ToolStripMenuItem>(form, "mi_simPause").PerformClick();
+                WinForms.Field<ToolStripMenuItem>(form, "mi_simFirst").PerformClick();
+                WinForms.Field<ToolStripMenuItem>(form, "mi_simNext").PerformClick();
+                Viewport3d viewport = WinForms.Field<Viewport3d>(form, "viewport3d");
+                RobotPath robotPath = WinForms.Field<RobotPath>(form, "_robotPath");
+                Assert.Equal(string.Format(" 2 / {0} frame   {1}%", simulation.Frames, simulation.Progress), viewport.Lines[4]);
+                Assert.Equal(string.Format("Loc.X: {0:F4}", robotPath[1].LocationX), viewport.Lines[0]);
+                WinForms.Field<ToolStripMenuItem>(form, "mi_simLast").PerformClick();
+                Assert.Equal(simulation.Frames - 1, simulation.CurrentFrame);
+                WinForms.Field<ToolStripMenuItem>(form, "mi_simStop").PerformClick();
+                Assert.Equal(SimulationState.Stop, simulation.State);
+
+                WinForms.Field<ToolStripMenuItem>(form, "miClearRRT").PerformClick();
+                Assert.False(engine.RRT.PathFinded);
+            }
+        }
+
+        [Fact]
+        public void WorldEditorAddsAShapeAndSavesTheProject()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "mr-world-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "world.mrp");
+            Sample.Load().SaveProject(file);
+            try
+            {
+                using (WorldEditor editor = new WorldEditor(file))
+                {
+                    editor.Show();
+                    Application.DoEvents();
+                    WorldControl world = WinForms.Field<WorldControl>(editor, "worldControl");
+                    int controls = world.Controls.OfType<PolygonControl>().Count();
+
+                    bool refused = false;
+                    using (WinForms.Answer(f =>
+                    {
+                        if (!(f is WorldEditorNewPoly)) return false;
+                        WinForms.Field<TextBox>(f, "txtRadius").Text = "-1";
+                        refused = !WinForms.Field<Button>(f, "btnOk").Enabled;
+                        f.DialogResult = DialogResult.Cancel;
+                        return true;
+                    }))
+                        WinForms.Field<ToolStripMenuItem>(editor, "miPoly3").PerformClick();
+                    Assert.True(refused);
+                    Assert.Equal(controls, world.Controls.OfType<PolygonControl>().Count());
+
+                    using (WinForms.Answer(f =>
+                    {
+                        if (!(f is WorldEditorNewPoly)) return false;
+                        ((WorldEditorNewPoly)f).Radius = 0.2;
+                        WinForms.Field<Button>(f, "btnOk").PerformClick();
+                        return true;
+                    }))
+                        WinForms.Field<ToolStripMenuItem>(editor, "miPoly2").PerformClick();
+                    Assert.Equal(controls + 1, world.Controls.OfType<PolygonControl>().Count());
+
+                    WinForms.Field<ToolStripMenuItem>(editor, "miSave").PerformClick();
+                }
+
+                MobileRobotEngine saved = new MobileRobotEngine();
+                saved.LoadProject(file);
+                Assert.Equal(4, saved.Model.Objects.Count);
+                Assert.Equal(-1.6, saved.RobotModel.Robots[0].ConfStart.LocationX, 1);
+                Assert.Contains(saved.Model.Objects, b => Math.Abs(b.Polygon.Width - 0.2) < 0.02 && b.Polygon.Count == 4);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void CommandEditorListsCompileErrorsByLine()
+        {
+            using (CommandEditor editor = new CommandEditor(new MobileRobotEngine().CanServer))
+            {
+                editor.Show();
+                WinForms.Field<SyntaxTextEditor>(editor, "_editor").Text = "CAN.Sleep 1\nNMT.Jump 5\n; comment";
+                List<string> messages = new List<string>();
+                using (WinForms.AnswerMessage(DialogResult.OK, messages))
+                    WinForms.Field<ToolStripMenuItem>(editor, "mCompile").PerformClick();
+                Assert.Equal("Compile error!" + Environment.NewLine + "Line: 2; Code: NMT.Jump 5", messages.Single());
+            }
+        }
+    }
+}
