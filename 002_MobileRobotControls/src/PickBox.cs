@@ -91,18 +91,18 @@ namespace MobileRobot.Controls
         private void OnControlMouseDown(object sender, MouseEventArgs e)
         {
             Select((Control)sender);
-            StartDrag(-1);
+            StartDrag(-1, ((Control)sender).PointToScreen(e.Location));
         }
 
         private void OnHandleMouseDown(object sender, MouseEventArgs e)
         {
-            StartDrag((int)((Label)sender).Tag);
+            StartDrag((int)((Label)sender).Tag, ((Control)sender).PointToScreen(e.Location));
         }
 
-        private void StartDrag(int handle)
+        private void StartDrag(int handle, Point start)
         {
             _handle = handle;
-            _start = Control.MousePosition;
+            _start = start;
             _startBounds = _selected.Bounds;
         }
 
@@ -117,8 +117,9 @@ namespace MobileRobot.Controls
                 if (BeginDraging != null) BeginDraging(_selected, EventArgs.Empty);
             }
 
-            int dx = Control.MousePosition.X - _start.X;
-            int dy = Control.MousePosition.Y - _start.Y;
+            Point position = ((Control)sender).PointToScreen(e.Location);
+            int dx = position.X - _start.X;
+            int dy = position.Y - _start.Y;
             Rectangle r = _startBounds;
             if (_handle < 0)
                 r.Offset(dx, dy);

@@ -104,5 +104,62 @@ namespace MobileRobot.Tests
                 Assert.Equal(file, editor.FileName);
             }
         }
+
+        [Fact]
+        public void PickBoxMovesAndResizesTheWiredControlWhileDraging()
+        {
+            using (Form form = new Form())
+            {
+                form.ClientSize = new Size(400, 400);
+                PolygonControl control = new PolygonControl();
+                control.Bounds = new Rectangle(50, 50, 100, 100);
+                form.Controls.Add(control);
+                control.Polygon = Square();
+                PickBox pickBox = new PickBox();
+                pickBox.WireControl(control);
+                pickBox.BeginDraging += (s, e) => ((PolygonControl)s).Draging = true;
+                pickBox.EndDraging += (s, e) => ((PolygonControl)s).Draging = false;
+                form.Show();
+                control.Focus();
+
+                WinForms.Mouse(control, "OnMouseDown", 50, 50);
+                WinForms.Mouse(control, "OnMouseMove", 70, 65);
+                Assert.True(control.Draging);
+                WinForms.Mouse(control, "OnMouseUp", 50, 50);
+                Assert.False(control.Draging);
+                Assert.Equal(new System.Drawing.Point(70, 65), control.Location);
+
+                Label corner = form.Controls.OfType<Label>().Single(l => l.Left == control.Right && l.Top == control.Bottom);
+                WinForms.Mouse(corner, "OnMouseDown", 0, 0);
+                WinForms.Mouse(corner, "OnMouseMove", 100, 50);
+                WinForms.Mouse(corner, "OnMouseUp", 100, 50);
+                Assert.Equal(new Rectangle(70, 65, 200, 150), control.Bounds);
+                Assert.Equal(Square().Points.Select(p => p.ToString()), control.Polygon.Points.Select(p => p.ToString()));
+                Assert.Equal(control.Right, corner.Left);
+            }
+        }
+
+        [Fact]
+        public void FormViewStateRestoresTheFormBounds()
+        {
+            string name = "ViewStateTest" + System.Guid.NewGuid().ToString("N");
+            using (Form form = new Form())
+            {
+                form.Name = name;
+                new FormViewState(new System.ComponentModel.Container()).ParentForm = form;
+                form.Show();
+                form.Bounds = new Rectangle(30, 40, 333, 222);
+                form.Close();
+            }
+            using (Form form = new Form())
+            {
+                form.Name = name;
+                new FormViewState(new System.ComponentModel.Container()).ParentForm = form;
+                form.Show();
+                Assert.Equal(new Size(333, 222), form.Size);
+                Assert.Equal(FormStartPosition.Manual, form.StartPosition);
+            }
+            File.Delete(Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "MobileRobotStudio", name + ".view"));
+        }
     }
 }
