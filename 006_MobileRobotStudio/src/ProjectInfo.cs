@@ -21,7 +21,7 @@ namespace MobileRobot.Studio
       }
 
       // Summary: The lines that describe the project
-      public static List<string> GetInfo(MobileRobotEngine engine)
+      private static List<string> GetInfo(MobileRobotEngine engine)
       {
          List<string> lines = new List<string>();
          lines.Add("Project: " + engine.ProjectFileName);

@@ -78,11 +78,11 @@ namespace MobileRobot.Core
             project.XmlResolver = null;
             project.Load(_projectFileName);
 
-            using (Stream stream = File.OpenRead(GetPath(project.SelectSingleNode("project/resources/@file").InnerText)))
+            using (Stream stream = OpenPart(project, "resources"))
                 _resources = new ResourceLoader(stream, this);
-            using (Stream stream = File.OpenRead(GetPath(project.SelectSingleNode("project/world/@file").InnerText)))
+            using (Stream stream = OpenPart(project, "world"))
                 _model = new WorldModel(stream);
-            using (Stream stream = File.OpenRead(GetPath(project.SelectSingleNode("project/robots/@file").InnerText)))
+            using (Stream stream = OpenPart(project, "robots"))
                 _robotModel = new RobotModel(stream);
 
             _rrt = new RapidlyExploringRandomTree(_model);
@@ -127,6 +127,14 @@ namespace MobileRobot.Core
         public string GetXModel(string fileName)
         {
             return File.ReadAllText(GetPath(fileName));
+        }
+
+        /// <summary>
+        /// Opens the document that the project file names for the part (world, robots, resources)
+        /// </summary>
+        private Stream OpenPart(XmlDocument project, string part)
+        {
+            return File.OpenRead(GetPath(project.SelectSingleNode("project/" + part + "/@file").InnerText));
         }
 
         private string GetPath(string fileName)
