@@ -49,12 +49,30 @@ namespace MobileRobot.Controls
             }
         }
 
+        /// <summary>
+        /// Wiring a control again replaces its earlier wiring.
+        /// </summary>
         public void WireControl(Control control)
         {
+            control.Click -= new EventHandler(OnControlClick);
             control.Click += new EventHandler(OnControlClick);
+            control.MouseDown -= new MouseEventHandler(OnControlMouseDown);
             control.MouseDown += new MouseEventHandler(OnControlMouseDown);
+            control.MouseMove -= new MouseEventHandler(OnMouseMove);
             control.MouseMove += new MouseEventHandler(OnMouseMove);
+            control.MouseUp -= new MouseEventHandler(OnMouseUp);
             control.MouseUp += new MouseEventHandler(OnMouseUp);
+            control.ParentChanged -= new EventHandler(OnControlParentChanged);
+            control.ParentChanged += new EventHandler(OnControlParentChanged);
+        }
+
+        // The handles go with a selected control that is cut or deleted
+        private void OnControlParentChanged(object sender, EventArgs e)
+        {
+            if (sender != _selected || _selected.Parent != null)
+                return;
+            foreach (Label handle in _handles)
+                if (handle.Parent != null) handle.Parent.Controls.Remove(handle);
         }
 
         private void Select(Control control)

@@ -16,6 +16,10 @@ namespace MobileRobot.Controls
         private Point _startLocation;
         private double _zoomX;
         private double _zoomY;
+        private double _startZoomX;
+        private double _startZoomY;
+        private double _originX;
+        private double _originY;
         private double _inflat;
         private double _handleSize;
 
@@ -73,6 +77,8 @@ namespace MobileRobot.Controls
                 RefreshSourcePolygon();
                 RegionUpdate();
                 _startLocation = this.Location;
+                _startZoomX = _zoomX;
+                _startZoomY = _zoomY;
             }
         }
 
@@ -92,6 +98,16 @@ namespace MobileRobot.Controls
         public Point StartLocation
         {
             get { return _startLocation; }
+        }
+
+        public double StartZoomX
+        {
+            get { return _startZoomX; }
+        }
+
+        public double StartZoomY
+        {
+            get { return _startZoomY; }
         }
 
         public Point StartOffset
@@ -386,6 +402,8 @@ namespace MobileRobot.Controls
             _zoomY = (this.Height - 2 * _inflat) / _polygon.Height;
             double minX = -_polygon.MinX;
             double minY = -_polygon.MinY;
+            _originX = _polygon.MinX;
+            _originY = _polygon.MaxY;
 
             for (int i = 0; i < _polygon.Count; ++i)
             {
@@ -400,15 +418,10 @@ namespace MobileRobot.Controls
             if (_showPolygon == null || _showPolygon.Count < 3 || _showPolygon.Count != _polygon.Count)
                 return;
 
-            _zoomX = (this.Width - 2 * _inflat) / _polygon.Width;
-            _zoomY = (this.Height - 2 * _inflat) / _polygon.Height;
-            double minX = -_polygon.MinX;
-            double minY = -_polygon.MinY;
-
             for (int i = 0; i < _polygon.Count; ++i)
             {
-                _polygon[i].X = (_showPolygon[i].X - _inflat) / _zoomX - minX;
-                _polygon[i].Y = (this.Height - _showPolygon[i].Y - _inflat) / _zoomY - minY;
+                _polygon[i].X = (_showPolygon[i].X - _inflat) / _zoomX + _originX;
+                _polygon[i].Y = _originY - (_showPolygon[i].Y - _inflat) / _zoomY;
             }
         }
 
@@ -421,6 +434,8 @@ namespace MobileRobot.Controls
             _zoomY = (this.Height - 2 * _inflat) / _polygon.Height;
             double minX = -_polygon.MinX;
             double minY = -_polygon.MinY;
+            _originX = _polygon.MinX;
+            _originY = _polygon.MaxY;
 
             for (int i = 0; i < _polygon.Count; ++i)
             {

@@ -43,6 +43,14 @@ namespace MobileRobot.Tests
                 Assert.Equal(1.5, control.Polygon[2].X, 6);
                 Assert.Equal(2, control.Polygon[2].Y, 6);
 
+                corner = control.ShowPolygon[1];
+                WinForms.Mouse(control, "OnMouseDown", corner.X, corner.Y);
+                WinForms.Mouse(control, "OnMouseMove", corner.X - 50, corner.Y);
+                WinForms.Mouse(control, "OnMouseUp", corner.X - 50, corner.Y);
+                string dragged = string.Join(" ", control.Polygon.Points.Select(p => p.ToString()));
+                Assert.Equal(dragged, string.Join(" ", control.Polygon.Points.Select(p => p.ToString())));
+                Assert.Equal(1.5, control.Polygon[1].X, 6);
+
                 corner = control.ShowPolygon[3];
                 double bowTieX = control.ShowPolygon[1].X, bowTieY = (control.ShowPolygon[0].Y + corner.Y) / 2;
                 WinForms.Mouse(control, "OnMouseDown", corner.X, corner.Y);
@@ -50,6 +58,14 @@ namespace MobileRobot.Tests
                 WinForms.Mouse(control, "OnMouseUp", bowTieX, bowTieY);
                 Assert.Equal(0, control.Polygon[3].X, 6);
                 Assert.Equal(2, control.Polygon[3].Y, 6);
+
+                PolygonControl square = new PolygonControl();
+                square.Bounds = new Rectangle(200, 10, 110, 110);
+                form.Controls.Add(square);
+                square.Polygon = Square();
+                square.OnRotateRight(null, null);
+                for (int i = 0; i < 4; i++)
+                    Assert.Equal(2, MobileRobot.LinearAlgebra.Point.Distance(square.Polygon[i], square.Polygon[(i + 1) % 4]), 6);
             }
         }
 

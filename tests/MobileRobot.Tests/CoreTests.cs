@@ -70,7 +70,7 @@ namespace MobileRobot.Tests
             Block block = engine.Model.AddBlock(Polygon.MakeSquare(0.2));
             Assert.Equal("block4", block.Name);
             Assert.True(block.Visible);
-            Assert.NotNull(block.Mapping);
+            Assert.Equal("block", block.MappingName);
             Assert.Same(block, engine.Model.Objects["block4"]);
 
             engine.Model.Objects.Remove(engine.Model.Objects["block1"]);

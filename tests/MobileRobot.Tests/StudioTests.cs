@@ -7,6 +7,7 @@ using MobileRobot.Controls;
 using MobileRobot.Controls3d;
 using MobileRobot.Core;
 using MobileRobot.Core.Rrt;
+using MobileRobot.Core.World;
 using MobileRobot.Studio;
 using MobileRobot.Studio.Editors;
 using Xunit;
@@ -133,7 +134,11 @@ namespace MobileRobot.Tests
             string dir = Path.Combine(Path.GetTempPath(), "mr-world-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             string file = Path.Combine(dir, "world.mrp");
-            Sample.Load().SaveProject(file);
+            MobileRobotEngine sample = Sample.Load();
+            sample.Model.Objects["block3"].Visible = false;
+            sample.RobotModel.Robots[0].ConfStart.Angle = 0.5236;
+            sample.SaveProject(file);
+            string original = File.ReadAllText(Path.Combine(dir, "world.robots.xml")) + File.ReadAllText(Path.Combine(dir, "world.world.xml"));
             try
             {
                 using (WorldEditor editor = new WorldEditor(file))
@@ -141,7 +146,18 @@ namespace MobileRobot.Tests
                     editor.Show();
                     Application.DoEvents();
                     WorldControl world = WinForms.Field<WorldControl>(editor, "worldControl");
+                    Func<string, PolygonControl> control = name => world.Controls.OfType<PolygonControl>().Single(c => c.Tag is Block && ((Block)c.Tag).Name == name);
+                    Assert.False(control("block3").EnableObject);
+                    for (int i = 0; i < 3; i++)
+                        WinForms.Field<ToolStripMenuItem>(editor, "miSave").PerformClick();
+                    Assert.Equal(original, File.ReadAllText(Path.Combine(dir, "world.robots.xml")) + File.ReadAllText(Path.Combine(dir, "world.world.xml")));
+
                     int controls = world.Controls.OfType<PolygonControl>().Count();
+                    control("block1").OnCopy(null, EventArgs.Empty);
+                    world.OnPaste(null, EventArgs.Empty);
+                    Assert.Equal(controls + 1, world.Controls.OfType<PolygonControl>().Count());
+                    control("block4").OnCut(null, EventArgs.Empty);
+                    control("block1").OnEnableObject(null, EventArgs.Empty);
 
                     bool refused = false;
                     using (WinForms.Answer(f =>
@@ -172,8 +188,9 @@ namespace MobileRobot.Tests
                 MobileRobotEngine saved = new MobileRobotEngine();
                 saved.LoadProject(file);
                 Assert.Equal(4, saved.Model.Objects.Count);
+                Assert.False(saved.Model.Objects["block1"].Visible);
                 Assert.Equal(-1.6, saved.RobotModel.Robots[0].ConfStart.LocationX, 1);
-                Assert.Contains(saved.Model.Objects, b => Math.Abs(b.Polygon.Width - 0.2) < 0.02 && b.Polygon.Count == 4);
+                Assert.Contains(saved.Model.Objects, b => Math.Abs(b.Polygon.Width - 0.2) < 0.02 && b.Polygon.Count == 4 && b.MappingName == "block");
             }
             finally
             {

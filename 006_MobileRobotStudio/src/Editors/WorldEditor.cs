@@ -201,7 +201,7 @@ namespace MobileRobot.Studio.Editors
         {
             Polygon poly = worldControl.Polygon.Clone();
             poly.MoveTo(0, 0);
-            poly.Zoom(worldControl.ZoomX/_zoomFactor, worldControl.ZoomY/_zoomFactor);
+            poly.Zoom(worldControl.ZoomX/worldControl.StartZoomX, worldControl.ZoomY/worldControl.StartZoomY);
             _engine.Model.Wall.Polygon = poly;
 
             _engine.Model.Objects.Clear();
@@ -209,7 +209,10 @@ namespace MobileRobot.Studio.Editors
                 if (control is PolygonControl && !(control is RobotControl))
                 {
                     PolygonControl pc = control as PolygonControl;
-                    _engine.Model.AddBlock(GetTrPolygon(pc));
+                    Block block = pc.Tag as Block;
+                    block.Polygon = GetTrPolygon(pc);
+                    block.Visible = pc.EnableObject;
+                    _engine.Model.Objects.Add(block);
                 }
             Robot robot = _engine.RobotModel.Robots[0];
             Polygon start = GetTrPolygon(_robotControl1);
@@ -218,6 +221,7 @@ namespace MobileRobot.Studio.Editors
             robot.ConfStart.Location = start.Center;
             robot.ConfEnd.Location = end.Center;
 
+            start.Rotate(robot.ConfStart.Angle);
             start.MoveTo(0, 0);
             robot.Polygon = start;
         }
@@ -227,8 +231,8 @@ namespace MobileRobot.Studio.Editors
             Polygon poly = pc.Polygon.Clone();
             double trX = pc.StartOffset.X / _zoomFactor;
             double trY = pc.StartOffset.Y / _zoomFactor;
-            double zoomX = pc.ZoomX / _zoomFactor;
-            double zoomY = pc.ZoomY / _zoomFactor;
+            double zoomX = pc.ZoomX / pc.StartZoomX;
+            double zoomY = pc.ZoomY / pc.StartZoomY;
             poly.Move(trX, -trY);
             double cx = poly.CenterX;
             double cy = poly.CenterY;
@@ -256,9 +260,13 @@ namespace MobileRobot.Studio.Editors
         {
             worldControl.Controls.Clear();
             worldControl.ShowHandles = false;
+            worldControl.GotFocus -= pc_StatusUpdate;
             worldControl.GotFocus += pc_StatusUpdate;
+            worldControl.PolyPaste -= pc_PolyPaste;
             worldControl.PolyPaste += pc_PolyPaste;
+            worldControl.MouseMove -= worldControl_MouseMove;
             worldControl.MouseMove += worldControl_MouseMove;
+            worldControl.MouseUp -= pc_StatusUpdate;
             worldControl.MouseUp += pc_StatusUpdate;
             worldControl.Tag = wall;
             pickBox.WireControl(worldControl);
@@ -291,6 +299,7 @@ namespace MobileRobot.Studio.Editors
             pc.Location = new Point(x, y);
 
             pc.Polygon = block.Polygon.Clone();
+            pc.EnableObject = block.Visible;
             pickBox.WireControl(pc);
             worldControl.Controls.Add(pc);
             if (focus)
@@ -546,7 +555,7 @@ namespace MobileRobot.Studio.Editors
         {
             OpenFileDialog dlg = new OpenFileDialog();
             dlg.Title = "Open mobile robot project";
-            dlg.Filter = "Mobile robot project(*.mrp)|*mrp";
+            dlg.Filter = "Mobile robot project(*.mrp)|*.mrp";
             if (dlg.ShowDialog() == DialogResult.OK)
             {
                 LoadProject(dlg.FileName);
@@ -566,7 +575,7 @@ namespace MobileRobot.Studio.Editors
             SaveFileDialog dlg = new SaveFileDialog();
             dlg.DefaultExt = "mrp";
             dlg.Title = "Save mobile robot project";
-            dlg.Filter = "Mobile robot project(*.mrp)|*mrp";
+            dlg.Filter = "Mobile robot project(*.mrp)|*.mrp";
             dlg.AddExtension = true;
             if (dlg.ShowDialog() == DialogResult.OK)
             {
@@ -672,6 +681,7 @@ namespace MobileRobot.Studio.Editors
 
         private void tsZoomMinus_Click(object sender, EventArgs e)
         {
+            if (_engine.IsModelLoaded) UpdateEngine();
             double oldZoomFactor = _zoomFactor;
             _zoomFactor -= _zoomFactor / 8;
             double factor = _zoomFactor / oldZoomFactor;
@@ -680,6 +690,7 @@ namespace MobileRobot.Studio.Editors
 
         private void tsZoomPlus_Click(object sender, EventArgs e)
         {
+            if (_engine.IsModelLoaded) UpdateEngine();
             double oldZoomFactor = _zoomFactor;
             _zoomFactor += _zoomFactor / 8;
             double factor = _zoomFactor / oldZoomFactor;
@@ -704,6 +715,11 @@ namespace MobileRobot.Studio.Editors
                 
                 worldControl.ResumeLayout();
             }
+        }
+
+        private void miExit_Click(object sender, EventArgs e)
+        {
+            Close();
         }
 
         private void miProjectInfo_Click(object sender, EventArgs e)
@@ -1050,6 +1066,7 @@ namespace MobileRobot.Studio.Editors
             this.miExit.ShortcutKeys = ((System.Windows.Forms.Keys) ((System.Windows.Forms.Keys.Alt | System.Windows.Forms.Keys.F4)));
             this.miExit.Size = new System.Drawing.Size(188, 22);
             this.miExit.Text = "Exit";
+            this.miExit.Click += new System.EventHandler(this.miExit_Click);
             // 
             // miEdit
             // 
