@@ -62,7 +62,7 @@ namespace CanAdapter
                 case 12:
                     if (length < 3 || data[2] != length - 3) return "ERROR message frame with a wrong data length";
                     return string.Format("TX cob-id={0} data=[{1}]", (data[0] << 8) | data[1],
-                        BitConverter.ToString(data, 3, length - 3).Replace('-', ' '));
+                        length == 3 ? "" : BitConverter.ToString(data, 3, length - 3).Replace('-', ' '));
                 default:
                     return string.Format("FRAME control={0} data=[{1}]", frame[2], BitConverter.ToString(data).Replace('-', ' '));
             }

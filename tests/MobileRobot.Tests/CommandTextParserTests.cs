@@ -22,7 +22,7 @@ namespace MobileRobot.Tests
             {
                 MobileRobotEngine engine = new MobileRobotEngine();
                 CommandTextParser parser = new CommandTextParser(engine.CanServer);
-                parser.SetSourceData("CAN.Open " + pty.Port, "CAN.Init Baud_125 LowSpeed false", "NMT.StartRemoteNode 5", "CAN.Send R_PDO1 5 01 02", "CAN.Sleep 10", "NMT.ResetNode 7");
+                parser.SetSourceData("CAN.Open " + pty.Port, "CAN.Init Baud_125 LowSpeed false", "NMT.StartRemoteNode 5", "CAN.Send R_PDO1 5 01 02", "CAN.Sleep 10", "NMT.ResetNode 7 ; reset node 7", "   ", "  ; only a comment");
                 Assert.True(parser.Compile());
                 Assert.True(parser.Execute());
 

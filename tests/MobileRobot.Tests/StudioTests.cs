@@ -209,6 +209,28 @@ namespace MobileRobot.Tests
                 using (WinForms.AnswerMessage(DialogResult.OK, messages))
                     WinForms.Field<ToolStripMenuItem>(editor, "mCompile").PerformClick();
                 Assert.Equal("Compile error!" + Environment.NewLine + "Line: 2; Code: NMT.Jump 5", messages.Single());
+
+                WinForms.Field<AdvancedRichTextBox>(WinForms.Field<SyntaxTextEditor>(editor, "_editor"), "rtf").AppendText(" 2");
+                WinForms.Field<ToolStripMenuItem>(editor, "mEdit").ShowDropDown();
+                WinForms.Field<ToolStripMenuItem>(editor, "mUndo").PerformClick();
+                // Undo restores the text through RTF, which under Mono ends with a line break
+                Assert.Equal("CAN.Sleep 1\nNMT.Jump 5\n; comment", WinForms.Field<SyntaxTextEditor>(editor, "_editor").TextUniform.TrimEnd());
+            }
+        }
+
+        [Fact]
+        public void CommandEditorRunSendsTheScriptsFrames()
+        {
+            using (PtyPair pty = new PtyPair())
+            using (CommandEditor editor = new CommandEditor(new MobileRobotEngine().CanServer))
+            {
+                editor.Show();
+                WinForms.Field<SyntaxTextEditor>(editor, "_editor").Text = "CAN.Open " + pty.Port + "\nNMT.ResetNode 9";
+                List<string> messages = new List<string>();
+                using (WinForms.AnswerMessage(DialogResult.OK, messages))
+                    WinForms.Field<ToolStripMenuItem>(editor, "mExecute").PerformClick();
+                Assert.Equal("Execute success!", messages.Single());
+                Assert.Equal(new byte[] { 250, 245, 12, 5, 0, 0, 2, 129, 9, 157, 175, 95 }, pty.Read(12));
             }
         }
     }

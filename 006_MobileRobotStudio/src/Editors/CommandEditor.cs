@@ -4,8 +4,7 @@
  * construction. Compile and Run can be reached from the Script menu and from two toolbar buttons
  * that share the same handlers. Run always compiles first without a success message, and executes
  * only when no compile error lines remain. Failures from either step list each failing line with
- * its text. Undo and Redo availability is refreshed only at construction and after those two menu
- * commands.
+ * its text. Undo and Redo availability is refreshed whenever the Edit menu opens.
  */
 using System;
 using System.Windows.Forms;
@@ -85,10 +84,10 @@ namespace MobileRobot.Studio.Editors
 			this.mCopy.Click      += new EventHandler(this._editor.OnCopy);
 			this.mPaste.Click     += new EventHandler(this._editor.OnPaste);
 
-			// Nothing in this form refreshes these flags when the text changes. They are set only
-			// here and after Undo or Redo clicks.
+			// Refreshed again each time the Edit menu opens.
 			this.mUndo.Enabled = this._editor.CanUndo;
 			this.mRedo.Enabled = this._editor.CanRedo;
+			this.mEdit.DropDownOpening += new EventHandler(this.mEdit_DropDownOpening);
 
 			// InitializeComponent builds the separator and the Compile and Run buttons but puts
 			// them on no strip. Adding them here appends them after the editor's own toolbar
@@ -403,6 +402,12 @@ namespace MobileRobot.Studio.Editors
 		#endregion
 
 		#region Windows Context Menu Event Handlers
+
+		private void mEdit_DropDownOpening(object sender, EventArgs e)
+		{
+			this.mUndo.Enabled = this._editor.CanUndo;
+			this.mRedo.Enabled = this._editor.CanRedo;
+		} // mEdit_DropDownOpening
 
 		private void mUndo_Click(object sender, EventArgs e)
 		{

@@ -2,7 +2,7 @@ namespace MobileRobot.Studio.Editors {
     
     
     /// <summary>
-    /// Markup of the script language that CommandTextParser reads: comments, packages, instructions, numbers and quoted text
+    /// Markup of the script language that CommandTextParser reads: quoted text, packages, instructions, numbers and, last so that it wins, the comment from a semicolon to the line's end
     /// </summary>
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "9.0.0.0")]
@@ -17,7 +17,7 @@ namespace MobileRobot.Studio.Editors {
         }
 
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute(@"\s*;.*")]
+        [global::System.Configuration.DefaultSettingValueAttribute(@"('[^']*')")]
         public string mk1 {
             get {
                 return ((string)(this["mk1"]));
@@ -25,7 +25,7 @@ namespace MobileRobot.Studio.Editors {
         }
 
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute(@"Green")]
+        [global::System.Configuration.DefaultSettingValueAttribute(@"Brown")]
         public global::System.Drawing.Color mc1 {
             get {
                 return ((global::System.Drawing.Color)(this["mc1"]));
@@ -33,7 +33,7 @@ namespace MobileRobot.Studio.Editors {
         }
 
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute(@"Italic")]
+        [global::System.Configuration.DefaultSettingValueAttribute(@"Regular")]
         public global::System.Drawing.FontStyle mf1 {
             get {
                 return ((global::System.Drawing.FontStyle)(this["mf1"]));
@@ -41,7 +41,7 @@ namespace MobileRobot.Studio.Editors {
         }
 
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute(@"0")]
+        [global::System.Configuration.DefaultSettingValueAttribute(@"1")]
         public int mg1 {
             get {
                 return ((int)(this["mg1"]));
@@ -145,7 +145,7 @@ namespace MobileRobot.Studio.Editors {
         }
 
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute(@"('[^']*')")]
+        [global::System.Configuration.DefaultSettingValueAttribute(@"(;.*)")]
         public string mk5 {
             get {
                 return ((string)(this["mk5"]));
@@ -153,7 +153,7 @@ namespace MobileRobot.Studio.Editors {
         }
 
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute(@"Brown")]
+        [global::System.Configuration.DefaultSettingValueAttribute(@"Green")]
         public global::System.Drawing.Color mc5 {
             get {
                 return ((global::System.Drawing.Color)(this["mc5"]));
@@ -161,7 +161,7 @@ namespace MobileRobot.Studio.Editors {
         }
 
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute(@"Regular")]
+        [global::System.Configuration.DefaultSettingValueAttribute(@"Italic")]
         public global::System.Drawing.FontStyle mf5 {
             get {
                 return ((global::System.Drawing.FontStyle)(this["mf5"]));

@@ -457,12 +457,12 @@ namespace MobileRobot.Core
 				if (cmd == String.Empty)
 					continue;
 
-				// Remueve las líneas con comentarios ("\s*\;.*")
+				// Remueve los comentarios ("\s*\;.*")
 				Regex rex = new Regex(@"\s*\;.*");
-				// The pattern is not anchored, so a line with a semicolon anywhere, not only at
-				// its start, is skipped whole. A line of only spaces is not empty and fails
-				// parsing instead.
-				if (rex.IsMatch(cmd))
+				// From a semicolon to the end of the line is a comment. A line left with only
+				// spaces is skipped.
+				cmd = rex.Replace(cmd, String.Empty);
+				if (cmd.Trim() == String.Empty)
 					continue;
 
 				// Parsea la instrucción
