@@ -74,7 +74,8 @@ namespace MobileRobot.LinearAlgebra
                 if (B1 == B2)
                     if (C1 == C2)
                         // Segments are lined up
-                        if (!(Math.Max(p1.X, p2.X) < Math.Min(p3.X, p4.X) || Math.Min(p1.X, p2.X) > Math.Max(p3.X, p4.X)))
+                        if (!(Math.Max(p1.X, p2.X) < Math.Min(p3.X, p4.X) || Math.Min(p1.X, p2.X) > Math.Max(p3.X, p4.X) ||
+                              Math.Max(p1.Y, p2.Y) < Math.Min(p3.Y, p4.Y) || Math.Min(p1.Y, p2.Y) > Math.Max(p3.Y, p4.Y)))
                             // Segments overlap
                             return true;
                         else

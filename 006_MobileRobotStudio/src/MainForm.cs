@@ -610,7 +610,7 @@ namespace MobileRobot.Studio
                                   toolStripSeparator2, tsZoomMinus, tsZoomPlus});
          tss_Main.Location = new System.Drawing.Point (3, 0);
          tss_Main.Name     = "tss_Main";
-         tss_Main.Size     = new Size (488, 25);
+         tss_Main.Size     = new Size (500, 25);
          tss_Main.TabIndex = 6;
          tss_Main.Text     = "toolStrip1";
          //
@@ -1368,7 +1368,7 @@ namespace MobileRobot.Studio
          SaveFileDialog sfd      = new SaveFileDialog ();
          sfd.DefaultExt          = "xml";
          sfd.Title               = "Save mobile robot path";
-         sfd.Filter              = "Xml file(*.xml)|*xml";
+         sfd.Filter              = "Xml file(*.xml)|*.xml";
          sfd.AddExtension        = true;
          if (sfd.ShowDialog () == DialogResult.OK)
          {

@@ -84,10 +84,10 @@ namespace MobileRobot.Studio
 		/// </summary>
 		public int Progress
 		{
-			// Percentage of frames passed, rounded to the nearest integer: frame 25 of 50 gives
-			// 50. The frame never passes _frames - 1, so the last of 50 frames gives 98, not 100.
-			// Zero frames give 0.
-			get { return this._frames > 0 ? Convert.ToInt32(((double)this._currentFrame / (double)this._frames) * 100f) : 0; }
+			// Percentage of frames shown, counting the current one and rounded to the nearest
+			// integer: frame index 24 of 50 gives 50 and the last frame gives 100. Zero frames
+			// give 0.
+			get { return this._frames > 0 ? Convert.ToInt32(((double)(this._currentFrame + 1) / (double)this._frames) * 100f) : 0; }
 		} // Progress
 
 		/// <summary>

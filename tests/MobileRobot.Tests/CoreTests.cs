@@ -115,6 +115,13 @@ namespace MobileRobot.Tests
             MemoryStream unzipped = new MemoryStream();
             new GZipStream(new MemoryStream(gzip.ToArray()), CompressionMode.Decompress).CopyTo(unzipped);
             Assert.Equal(data, unzipped.ToArray());
+
+            MemoryStream finished = new MemoryStream();
+            output = new SharpZipLib.GZip.GZipOutputStream(finished);
+            output.Write(data, 0, data.Length);
+            output.Finish();
+            output.Close();
+            Assert.Equal(gzip.ToArray().Length, finished.ToArray().Length);
         }
     }
 }

@@ -48,6 +48,14 @@ namespace MobileRobot.Tests
             Polygon bowTie = new Polygon();
             bowTie.Add(0, 0); bowTie.Add(2, 2); bowTie.Add(2, 0); bowTie.Add(0, 2);
             Assert.False(CollisionDetection.IsPolygonValid(bowTie));
+
+            Polygon lower = Square(1), upper = Square(1);
+            lower.MoveTo(new Point(4, 1));
+            upper.MoveTo(new Point(4, 4));
+            Assert.False(CollisionDetection.IntersectPolygonPolygon(lower, upper));
+            Polygon c = new Polygon();
+            c.Add(0, 0); c.Add(3, 0); c.Add(3, 1); c.Add(1, 1); c.Add(1, 2); c.Add(3, 2); c.Add(3, 3); c.Add(0, 3);
+            Assert.True(CollisionDetection.IsPolygonValid(c));
         }
 
         [Fact]

@@ -64,6 +64,11 @@ namespace MobileRobot.Tests
                     WinForms.Field<ToolStripMenuItem>(form, "btnHelp").PerformClick();
                 Assert.StartsWith("Mobile robot studio", about);
 
+                ToolStripItem[] toolbar = WinForms.Field<ToolStrip>(form, "tss_Main").Items.Cast<ToolStripItem>().ToArray();
+                Assert.All(toolbar.Skip(1), item => Assert.True(item.Bounds.Left >= toolbar[Array.IndexOf(toolbar, item) - 1].Bounds.Right, item.Name));
+                bool hud = viewport.ShowHud;
+                WinForms.Field<ToolStripMenuItem>(form, "mi_Hud").PerformClick();
+                Assert.NotEqual(hud, viewport.ShowHud);
                 WinForms.Field<ToolStripMenuItem>(form, "mi_Wire").PerformClick();
                 WinForms.Field<ToolStripMenuItem>(form, "mi_Manual").PerformClick();
                 WinForms.Field<ToolStripMenuItem>(form, "miZoomPlus").PerformClick();
@@ -106,7 +111,28 @@ namespace MobileRobot.Tests
                 Assert.Equal(engine.RRT.Path.Count, WinForms.Field<DataGridView>(editor, "treeData").Rows.Count);
                 WinForms.Field<Button>(editor, "btnOptimalizePath").PerformClick();
                 Assert.Equal(engine.RRT.Path.Count, WinForms.Field<DataGridView>(editor, "treeData").Rows.Count);
+                WinForms.Field<ToolStripButton>(editor, "ts_simStart").PerformClick();
+                WinForms.Field<ToolStripButton>(editor, "ts_simPause").PerformClick();
+                WinForms.Field<ToolStripButton>(editor, "ts_simLast").PerformClick();
+                WinForms.Field<ToolStripButton>(editor, "ts_simPrevious").PerformClick();
+                Assert.Equal(engine.RRT.Path[engine.RRT.Path.Count - 2].LocationX, WinForms.Field<RobotConfiguration>(editor, "_selectedConfiguration").LocationX);
+                Assert.Single(WinForms.Field<DataGridView>(editor, "treeData").SelectedRows);
                 WinForms.Field<Button>(editor, "btnOk").PerformClick();
+
+                string solution = Path.Combine(Path.GetTempPath(), "mr-path-" + Guid.NewGuid().ToString("N"));
+                using (WinForms.Answer(f =>
+                {
+                    if (f.GetType().Name != "DialogForm") return false;
+                    object dialog = WinForms.Field<object>(f, "owner");
+                    WinForms.Field<ComboBox>(dialog, "fileNameComboBox").Text = solution;
+                    WinForms.Field<Button>(dialog, "openSaveButton").PerformClick();
+                    return true;
+                }))
+                    WinForms.Field<ToolStripMenuItem>(form, "miSave").PerformClick();
+                System.Xml.XmlDocument saved = new System.Xml.XmlDocument();
+                saved.Load(solution + ".xml");
+                File.Delete(solution + ".xml");
+                Assert.Equal(engine.RRT.Path.Count, saved.SelectNodes("root/path/configuration").Count);
 
                 WinForms.Field<ToolStripMenuItem>(form, "mi_simStart").PerformClick();
                 SimulationControl simulation = WinForms.Field<SimulationControl>(form, "simControl");
@@ -120,6 +146,15 @@ namespace MobileRobot.Tests
                 Assert.Equal(string.Format("Loc.X: {0:F4}", robotPath[1].LocationX), viewport.Lines[0]);
                 WinForms.Field<ToolStripMenuItem>(form, "mi_simLast").PerformClick();
                 Assert.Equal(simulation.Frames - 1, simulation.CurrentFrame);
+                Assert.Equal(string.Format(" {0} / {0} frame   100%", simulation.Frames), viewport.Lines[4]);
+
+                WinForms.Field<ToolStripMenuItem>(form, "miSpeed7").PerformClick();
+                Assert.Equal(200, simulation.Interval);
+                WinForms.Field<ToolStripMenuItem>(form, "miRepeat").PerformClick();
+                WinForms.Field<ToolStripMenuItem>(form, "mi_simStart").PerformClick();
+                for (int i = 0; i < 100 && simulation.CurrentFrame != 0; i++) { System.Threading.Thread.Sleep(10); Application.DoEvents(); }
+                Assert.Equal(0, simulation.CurrentFrame);
+                Assert.Equal(SimulationState.Play, simulation.State);
                 WinForms.Field<ToolStripMenuItem>(form, "mi_simStop").PerformClick();
                 Assert.Equal(SimulationState.Stop, simulation.State);
 

@@ -57,7 +57,7 @@ namespace MobileRobot.Studio.Editors
         {
             if (_rrt.PathFinded)
             {
-                try { treeData.Rows[simControl.CurrentFrame].Selected = true; }
+                try { treeData.ClearSelection(); treeData.Rows[simControl.CurrentFrame].Selected = true; }
                 catch { };
             }
             switch (state)
@@ -388,7 +388,7 @@ namespace MobileRobot.Studio.Editors
             SaveFileDialog sfd = new SaveFileDialog();
             sfd.DefaultExt = "xml";
             sfd.Title = "Save mobile robot path";
-            sfd.Filter = "Xml file(*.xml)|*xml";
+            sfd.Filter = "Xml file(*.xml)|*.xml";
             sfd.AddExtension = true;
             if (sfd.ShowDialog() == DialogResult.OK)
             {

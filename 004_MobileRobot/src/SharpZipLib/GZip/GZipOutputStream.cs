@@ -3,7 +3,7 @@
  * deflate data, and an eight-byte footer. The header is written once and only when first needed,
  * before the first Write or at Finish, guarded by headerWritten_. Every Write also feeds the
  * uncompressed bytes into a CRC-32. Finish then flushes the compressor and appends that CRC and
- * the input length taken from the deflater. Close runs Finish before closing the base stream.
+ * the input length taken from the deflater, once. Close runs Finish before closing the base stream.
  */
 using System;
 using System.IO;
@@ -149,6 +149,12 @@ namespace SharpZipLib.GZip
 		/// </summary>
 		public override void Finish()
 		{
+			// A finished deflater means the footer is written already, as when Close follows
+			// the caller's own Finish.
+			if ( deflater_.IsFinished ) {
+				return;
+			}
+
 			// Writing the header here means an empty input still produces a header, empty deflate
 			// data and a footer.
 			if ( !headerWritten_ ) {

@@ -216,6 +216,7 @@ namespace MobileRobot.Core.Rrt
             Clear();
             _abort = false;
             _currentInteration = 0;
+            _currentTime = 0;
             RobotConfiguration goal = _robot.ConfEnd;
             Stopwatch watch = Stopwatch.StartNew();
 
