@@ -26,13 +26,7 @@ namespace MobileRobot.Can
     [System.AttributeUsage(System.AttributeTargets.Field)]
     public class BaudSpeedAttribute : System.Attribute
     {
-        private string _name;
         private string[] _timings;
-
-        public string Name
-        {
-            get { return _name; }
-        }
 
         public string[] Timings
         {
@@ -41,7 +35,6 @@ namespace MobileRobot.Can
 
         public BaudSpeedAttribute(string name, string timing1, string timing2, string timing3, string timing4)
         {
-            _name = name;
             _timings = new string[] { timing1, timing2, timing3, timing4 };
         }
     }

@@ -8,9 +8,10 @@ namespace MobileRobot.Can
     *******************************************************************************************************************************/
     public delegate void CanDataReceivedEventHandler(CanDataReceivedEventArgs e);
 
-    /// <summary>
-    /// Data received from the CAN adapter
-    /// </summary>
+    /******************************************************************************************************************************
+    ******************************************************************************************************************************/
+    /** CanDataReceivedEventArgs: data received from the CAN adapter
+    *******************************************************************************************************************************/
     public class CanDataReceivedEventArgs : System.EventArgs
     {
     }

@@ -8,9 +8,10 @@ namespace MobileRobot.Can
     *******************************************************************************************************************************/
     public delegate void CanDataTransmittedEventHandler(CanDataTransmittedEventArgs e);
 
-    /// <summary>
-    /// Data transmitted to the CAN adapter
-    /// </summary>
+    /******************************************************************************************************************************
+    ******************************************************************************************************************************/
+    /** CanDataTransmittedEventArgs: data transmitted to the CAN adapter
+    *******************************************************************************************************************************/
     public class CanDataTransmittedEventArgs : System.EventArgs
     {
     }

@@ -6,9 +6,10 @@ namespace MobileRobot.Can
     *******************************************************************************************************************************/
     public delegate void CanErrorReceivedEventHandler(CanErrorReceivedEventArgs e);
 
-    /// <summary>
-    /// Error reported by the CAN adapter
-    /// </summary>
+    /******************************************************************************************************************************
+    ******************************************************************************************************************************/
+    /** CanErrorReceivedEventArgs: error reported by the CAN adapter
+    *******************************************************************************************************************************/
     public class CanErrorReceivedEventArgs : System.EventArgs
     {
     }

@@ -16,26 +16,27 @@ namespace Microsoft.DirectX.Direct3D
 {
     #region Enumerations
 
-    public enum DeviceType { Hardware = 1, Reference = 2 }
-    [Flags] public enum CreateFlags { SoftwareVertexProcessing = 32, HardwareVertexProcessing = 64 }
-    public enum SwapEffect { Discard = 1 }
-    public enum DepthFormat { D16 = 80, L16 = 81 }
-    public enum PresentInterval { Immediate = -2147483648 }
-    public enum Format { Unknown = 0 }
-    public enum MultiSampleType { None = 0, TwoSamples = 2 }
+    public enum DeviceType { Hardware, Reference }
+    public enum CreateFlags { SoftwareVertexProcessing, HardwareVertexProcessing }
+    public enum SwapEffect { Discard }
+    public enum DepthFormat { D16, L16 }
+    public enum PresentInterval { Immediate }
+    public enum Format { Unknown }
+    public enum MultiSampleType { None, TwoSamples }
+    // The callers combine these flags, so each has a bit of its own
     [Flags] public enum ClearFlags { Target = 1, ZBuffer = 2 }
-    public enum LightType { Directional = 3 }
-    public enum Cull { None = 1, CounterClockwise = 3 }
-    public enum Blend { InvSourceColor = 4, BlendFactor = 14 }
-    public enum BlendOperation { Add = 1 }
-    public enum FillMode { Point = 1, WireFrame = 2, Solid = 3 }
-    public enum PrimitiveType { LineStrip = 3, TriangleList = 4 }
-    [Flags] public enum VertexFormats { Position = 2, Normal = 16, Texture1 = 256 }
-    public enum Usage { None = 0 }
-    public enum Pool { Managed = 1 }
-    [Flags] public enum LockFlags { None = 0 }
-    [Flags] public enum MeshFlags { SystemMemory = 272 }
-    [Flags] public enum SpriteFlags { AlphaBlend = 16, SortTexture = 64 }
+    public enum LightType { Directional }
+    public enum Cull { None, CounterClockwise }
+    public enum Blend { InvSourceColor, BlendFactor }
+    public enum BlendOperation { Add }
+    public enum FillMode { Point, WireFrame, Solid }
+    public enum PrimitiveType { LineStrip, TriangleList }
+    [Flags] public enum VertexFormats { Position = 1, Normal = 2, Texture1 = 4 }
+    public enum Usage { None }
+    public enum Pool { Managed }
+    public enum LockFlags { None }
+    public enum MeshFlags { SystemMemory }
+    [Flags] public enum SpriteFlags { AlphaBlend = 1, SortTexture = 2 }
 
     #endregion
 

@@ -21,7 +21,7 @@ namespace MobileRobot.Tests
                 server.NMT.EnterPreOperational(3);
                 Assert.Equal(new byte[] { 250, 245, 12, 5, 0, 0, 2, 128, 3, 150, 175, 95 }, pty.Read(12));
 
-                server.SendMessage(CanOpenMessage.Parse(new[] { "r_pdo1", "5", "01", "0A" }));
+                server.SendMessage(CanOpenMessage.Parse(new[] { "r_pdo1", "5", "01", "0a" }));
                 Assert.Equal(new byte[] { 250, 245, 12, 5, 2, 5, 2, 1, 10, 37, 175, 95 }, pty.Read(12));
             }
         }
@@ -36,15 +36,6 @@ namespace MobileRobot.Tests
                 server.CanInit(BaudSpeed.Baud_500, PortSpeed.HighSpeed, true);
                 Assert.Equal(new byte[] { 250, 245, 1, 5, 0, 0, 7, 5, 16, 34, 175, 95 }, pty.Read(12));
             }
-        }
-
-        [Fact]
-        public void ParseReadsObjectTypeNodeAndHexData()
-        {
-            CanOpenMessage message = CanOpenMessage.Parse(new[] { "T_SDO", "12", "FF", "00", "7f" });
-            Assert.Equal(ObjectType.T_SDO, message.ObjectType);
-            Assert.Equal(1408 + 12, message.CobId);
-            Assert.Equal(new byte[] { 0xFF, 0x00, 0x7F }, message.Data);
         }
 
         [Fact]

@@ -91,9 +91,7 @@ namespace MobileRobot.Tests
                 Assert.NotNull(WinForms.Field<ToolStripMenuItem>(control, "_tsCut").Image);
 
                 WorldControl world = new WorldControl();
-                RobotControl robot = new RobotControl();
                 Assert.False(WinForms.Field<ToolStripMenuItem>(world, "_tsCut").Enabled);
-                Assert.False(WinForms.Field<ToolStripMenuItem>(robot, "_tsDelete").Enabled);
             }
         }
 

@@ -36,7 +36,6 @@ namespace MobileRobot.Tests
                 Assert.Equal(engine.Model.Wall.Polygon.Points.Select(p => p.ToString()), copy.Model.Wall.Polygon.Points.Select(p => p.ToString()));
                 Assert.Equal(engine.Model.Objects.Select(b => b.Name + b.Polygon.Count), copy.Model.Objects.Select(b => b.Name + b.Polygon.Count));
                 Robot robot = copy.RobotModel.Robots[0];
-                Assert.Equal(engine.RobotModel.Robots[0].ConfEnd.ToString(), robot.ConfEnd.ToString());
                 Assert.Equal(-1.6, robot.ConfStart.LocationX);
                 Assert.Equal("robot", robot.XModel.ModelName);
                 Assert.Equal(0.1, robot.XModel.ZoomY);

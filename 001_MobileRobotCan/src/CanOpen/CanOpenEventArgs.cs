@@ -8,10 +8,12 @@ namespace MobileRobot.Can.CanOpen
     public delegate void CanOpenEventHandler(CanOpenEventArgs e);
     #endregion
 
+    #region CanOpenEventArgs
     /// <summary>
     /// CanOpen received data
     /// </summary>
     public class CanOpenEventArgs : System.EventArgs
     {
     }
+    #endregion
 }

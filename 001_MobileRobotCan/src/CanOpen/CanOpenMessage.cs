@@ -12,16 +12,6 @@ namespace MobileRobot.Can.CanOpen
         private byte _nodeId;
         private byte[] _data;
 
-        public ObjectType ObjectType
-        {
-            get { return _objectType; }
-        }
-
-        public byte NodeId
-        {
-            get { return _nodeId; }
-        }
-
         /// <summary>
         /// COB-ID = object type value + node id
         /// </summary>

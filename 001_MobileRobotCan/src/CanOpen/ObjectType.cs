@@ -114,16 +114,8 @@ namespace MobileRobot.Can.CanOpen
     [System.AttributeUsage(System.AttributeTargets.Field)]
     public class ObjectTypeAttribute : System.Attribute
     {
-        private string _description;
-
-        public string Description
-        {
-            get { return _description; }
-        }
-
         public ObjectTypeAttribute(string description)
         {
-            _description = description;
         }
     }
 }

@@ -20,11 +20,6 @@ namespace MobileRobot.Core.World
             get { return _robots[index]; }
         }
 
-        public int Count
-        {
-            get { return _robots.Count; }
-        }
-
         public void Add(Robot item)
         {
             _robots.Add(item);

@@ -81,10 +81,5 @@ namespace MobileRobot.Core.World
             node.Attributes.Append(xmlDoc.CreateAttribute("angle")).Value = _angle.ToString("F4", Utils.NumberProvider);
             return node;
         }
-
-        public override string ToString()
-        {
-            return string.Format(Utils.NumberProvider, "X={0}; Y={1}; Angle={2}", _locationX, _locationY, _angle);
-        }
     }
 }

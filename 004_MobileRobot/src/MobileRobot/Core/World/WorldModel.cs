@@ -16,11 +16,6 @@ namespace MobileRobot.Core.World
         private Wall _wall;
         private BlockCollection _objects;
 
-        public MappingCollection Mappings
-        {
-            get { return _mappings; }
-        }
-
         public Wall Wall
         {
             get { return _wall; }
