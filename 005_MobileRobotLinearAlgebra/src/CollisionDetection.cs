@@ -175,10 +175,10 @@ namespace MobileRobot.LinearAlgebra
             }
 
             if (y1_check % 2 == 1 && y2_check % 2 == 1)
-                return false;
+                return true;
 
             if (y1_check % 2 == 0 && y2_check % 2 == 0)
-                return true;
+                return false;
 
             return false;
 

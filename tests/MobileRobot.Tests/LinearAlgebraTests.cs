@@ -21,6 +21,14 @@ namespace MobileRobot.Tests
             Assert.True(CollisionDetection.IntersectPointPolygon(new Point(0.2, 0.3), square));
             Assert.False(CollisionDetection.IntersectPointPolygon(new Point(1.5, 0), square));
             Assert.False(CollisionDetection.IntersectPointPolygon(new Point(1, 0), square));
+
+            Polygon wide = new Polygon();
+            wide.Add(0, 0); wide.Add(2, 0); wide.Add(2, 1); wide.Add(0, 1);
+            Assert.True(CollisionDetection.IntersectPointPolygon(new Point(1.9995, 0.5), wide));
+            Polygon outline = new Polygon();
+            outline.Add(1.135355126082169, 0.39434016892347445); outline.Add(1.3071925918085381, 0.29200793855230073);
+            outline.Add(1.4606909373652985, 0.54976413714185424); outline.Add(1.2888534716389295, 0.652096367513028);
+            Assert.False(CollisionDetection.IntersectPointPolygon(new Point(1.15, 0.55), outline));
         }
 
         [Fact]
