@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using MobileRobot.Core;
 
@@ -11,7 +10,7 @@ namespace MobileRobot.Tests
         {
             get
             {
-                for (DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+                for (DirectoryInfo dir = new DirectoryInfo(Path.GetDirectoryName(typeof(Sample).Assembly.Location)); dir != null; dir = dir.Parent)
                 {
                     string file = Path.Combine(dir.FullName, "examples", "sample.mrp");
                     if (File.Exists(file)) return file;
