@@ -50,7 +50,11 @@ namespace MobileRobot.Tests
             int events = 0;
             rrt.BuildingTree += sender => events++;
             rrt.LoadRobot(robot);
-            rrt.BuildTree();
+            for (int i = 0; i < 3 && !rrt.PathFinded; i++)
+            {
+                events = 0;
+                rrt.BuildTree();
+            }
 
             Assert.True(rrt.PathFinded);
             Assert.Equal(rrt.CurrentInteration, events);

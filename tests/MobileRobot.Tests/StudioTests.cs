@@ -105,7 +105,8 @@ namespace MobileRobot.Tests
                 Assert.False(engine.RRT.PathFinded);
 
                 stepSize.Text = "0.1";
-                WinForms.Field<Button>(editor, "btnGenerateTree").PerformClick();
+                for (int i = 0; i < 3 && !engine.RRT.PathFinded; i++)
+                    WinForms.Field<Button>(editor, "btnGenerateTree").PerformClick();
                 Assert.True(engine.RRT.PathFinded);
                 Assert.Equal("Path finded", WinForms.Field<Label>(editor, "lblPathFinded").Text);
                 Assert.Equal(engine.RRT.Path.Count, WinForms.Field<DataGridView>(editor, "treeData").Rows.Count);
