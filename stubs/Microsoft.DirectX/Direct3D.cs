@@ -3,8 +3,9 @@
  * registry serves and these machines can't run. It holds only what the 3D controls call: a device
  * that can be created and keeps its render states, lights and transforms; vertex buffers whose
  * Lock returns an array of the vertex type; meshes, textures, fonts and sprites made from what they
- * are given (a mesh from a stream comes with no materials). Drawing does nothing; presenting fills
- * the render window with the colour it was last cleared to.
+ * are given (a mesh from a stream comes with no materials). Drawing and presenting do nothing; until
+ * the device is disposed, its render window paints itself, on its own thread, with the colour the
+ * device was last cleared to.
  */
 using System;
 using System.ComponentModel;
@@ -162,13 +163,20 @@ namespace Microsoft.DirectX.Direct3D
         public Device(int adapter, DeviceType deviceType, Control renderWindow, CreateFlags behaviorFlags, PresentParameters[] presentationParameters)
         {
             _renderWindow = renderWindow;
+            _renderWindow.Paint += OnRenderWindowPaint;
             for (int i = 0; i < _lights.Length; i++) _lights[i] = new Light();
         }
 
         public override void Dispose()
         {
             if (Disposing != null) Disposing(this, EventArgs.Empty);
+            _renderWindow.Paint -= OnRenderWindowPaint;
             base.Dispose();
+        }
+
+        private void OnRenderWindowPaint(object sender, PaintEventArgs e)
+        {
+            e.Graphics.Clear(_clearColor);
         }
 
         public void SetStreamSource(int streamNumber, VertexBuffer streamData, int offsetInBytes) { }
@@ -178,11 +186,7 @@ namespace Microsoft.DirectX.Direct3D
         public void BeginScene() { }
         public void EndScene() { }
 
-        public void Present()
-        {
-            using (Graphics g = _renderWindow.CreateGraphics())
-                g.Clear(_clearColor);
-        }
+        public void Present() { }
     }
 
     public class VertexBuffer : Resource
