@@ -229,7 +229,7 @@ namespace MobileRobot.Controls
                 {
                     return _entries[--_undoIndex];
                 }
-                catch { }
+                catch { _undoIndex++; }
                 return _entries[0];
             }
 
@@ -239,8 +239,8 @@ namespace MobileRobot.Controls
                 {
                     return _entries[++_undoIndex];
                 }
-                catch { }
-                return _entries[0];
+                catch { _undoIndex--; }
+                return _entries[_undoIndex];
             }
 
 
@@ -274,8 +274,8 @@ namespace MobileRobot.Controls
         [StructLayout(LayoutKind.Sequential)]
         private struct POINT
         {
-            public Int64 X;
-            public Int64 Y;
+            public int X;
+            public int Y;
         }
 
 
@@ -662,9 +662,9 @@ namespace MobileRobot.Controls
 
             POINT pos = ScrollPossition;
             if (syncX)
-                pos.Y = control.ScrollPossition.Y;
-            if (syncY)
                 pos.X = control.ScrollPossition.X;
+            if (syncY)
+                pos.Y = control.ScrollPossition.Y;
 
             ScrollPossition = pos;
         }
@@ -762,6 +762,7 @@ namespace MobileRobot.Controls
 
         protected override void OnFontChanged(EventArgs e)
         {
+            base.OnFontChanged(e);
             _markupEntries.Refresh();
             MarkupAll();
         }
@@ -805,6 +806,8 @@ namespace MobileRobot.Controls
 
         public void Undo()
         {
+            if (!CanUndo)
+                return;
             Int32 sstart = SelectionStart;
             Int32 slength = SelectionLength;
             BeginUpdate();

@@ -160,7 +160,7 @@ namespace MobileRobot.Controls
         public bool ShowHandles
         {
             get { return _showHandles; }
-            set { _showHandles = value; this.Invalidate(); }
+            set { _showHandles = value; RegionUpdate(); }
         }
 
         [System.ComponentModel.Category("Polygon")]
@@ -266,6 +266,7 @@ namespace MobileRobot.Controls
             if (_movePoint >= 0)
             {
                 _selectedPoint = _movePoint;
+                _tsRemovePoint.Enabled = _showPolygon.Count > 3;
                 _menu.Items.Add(_tsAddPointNext);
                 _menu.Items.Add(_tsAddPointBefore);
                 _menu.Items.Add(new ToolStripSeparator());
@@ -348,6 +349,8 @@ namespace MobileRobot.Controls
 
         public void OnRefreshObject(object sender, EventArgs e)
         {
+            if (_showPolygon == null)
+                return;
             double deltaX = 1 * _inflat - _showPolygon.MinX;
             double deltaY = 1 * _inflat - _showPolygon.MinY;
             _showPolygon.Move(deltaX, deltaY);
@@ -616,6 +619,7 @@ namespace MobileRobot.Controls
 
         protected override void OnMove(EventArgs e)
         {            
+            base.OnMove(e);
             UpdateStyles();
         }
 
@@ -730,11 +734,11 @@ namespace MobileRobot.Controls
                 {
                     g.DrawPolygon(pen2, _showPolygon.SystemPoints);
                 }
-
-                pen.Dispose();
-                pen2.Dispose();
-                brush.Dispose();
             }
+
+            pen.Dispose();
+            pen2.Dispose();
+            brush.Dispose();
         }
         #endregion
            

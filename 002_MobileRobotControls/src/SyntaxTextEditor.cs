@@ -42,7 +42,7 @@ namespace MobileRobot.Controls
 		private ToolStripItem _ssZoom;
 		private ToolStripItem _ssFileName;
 
-		private string _fileName;
+		private string _fileName = "untilited";
 		private string _fileNameFilter;
 		#endregion
 
@@ -289,6 +289,7 @@ namespace MobileRobot.Controls
 			_leftPanel.Clear();
 			rtf.Clear();
 			rtf.ClearUndo();
+			_fileName						= "untilited";
 			_ssFileName.Text				= "untilited";
 		}
 
@@ -301,6 +302,7 @@ namespace MobileRobot.Controls
 
 			if (dialog.ShowDialog() == DialogResult.OK)
 				SaveFile(dialog.FileName);
+			dialog.Dispose();
 		}
 
 		public void OnOpen(object sender, EventArgs e)
@@ -310,6 +312,7 @@ namespace MobileRobot.Controls
 
 			if (dialog.ShowDialog() == DialogResult.OK)
 				OpenFile(dialog.FileName);
+			dialog.Dispose();
 		}
 
 		public void OnUndo(object sender, EventArgs e)
@@ -396,6 +399,7 @@ namespace MobileRobot.Controls
 				_printDocument.DocumentName			= _ssFileName.Text;
 				_printDocument.Print();
 			}
+			dialog.Dispose();
 		}
 
 		private void OnBeginPrint(object sender, PrintEventArgs e)
@@ -464,6 +468,7 @@ namespace MobileRobot.Controls
 				rtf.EndUpdate();
 				rtf.Refresh();
 			}
+			g.Dispose();
 		}
 	}
 }

@@ -151,7 +151,8 @@ namespace MobileRobot.Controls
 
 		protected override void OnPaintBackground(PaintEventArgs pevent)
 		{
-			pevent.Graphics.FillRectangle(new SolidBrush(BackColor), ClientRectangle);
+			using (SolidBrush brush = new SolidBrush(BackColor))
+				pevent.Graphics.FillRectangle(brush, ClientRectangle);
 		}
 
 		protected override void OnMouseMove(MouseEventArgs e)

@@ -76,12 +76,27 @@ namespace MobileRobot.Tests
             {
                 PolygonControl control = new PolygonControl();
                 form.Controls.Add(control);
+                control.ShowHandles = false;
                 control.Polygon = Square();
                 int cuts = 0, deletes = 0;
                 control.PolyCut += (s, e) => cuts++;
                 control.PolyDelete += (s, e) => deletes++;
                 form.Show();
                 control.Focus();
+
+                // handles turned on after the polygon came are painted at its points
+                control.ShowHandles = true;
+                using (Bitmap bitmap = new Bitmap(control.Width, control.Height))
+                using (Graphics g = Graphics.FromImage(bitmap))
+                    WinForms.Call(control, "OnPaint", new PaintEventArgs(g, control.ClientRectangle));
+
+                // Remove point comes back once points are added again
+                WinForms.Call(control, "OnRemove", null, System.EventArgs.Empty);
+                Assert.False(WinForms.Field<ToolStripMenuItem>(control, "_tsRemovePoint").Enabled);
+                WinForms.Call(control, "OnAddNext", null, System.EventArgs.Empty);
+                WinForms.Mouse(control, "OnMouseMove", control.ShowPolygon[0].X, control.ShowPolygon[0].Y);
+                WinForms.Call(control, "menu_Opening", null, new System.ComponentModel.CancelEventArgs());
+                Assert.True(WinForms.Field<ToolStripMenuItem>(control, "_tsRemovePoint").Enabled);
 
                 WinForms.Call(control, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.X));
                 WinForms.Call(control, "OnKeyDown", new KeyEventArgs(Keys.Delete));
@@ -105,6 +120,9 @@ namespace MobileRobot.Tests
                 form.Controls.Add(editor);
                 editor.MarkupEntries.Add(@"\bCAN\b", Color.Blue, FontStyle.Bold, 0);
                 form.Show();
+                int dialogs = 0;
+                using (WinForms.Answer(f => f.GetType().Name == "DialogForm" && ++dialogs > 0 && (f.DialogResult = DialogResult.Cancel) == DialogResult.Cancel))
+                    editor.SaveFile();
                 editor.Text = "CAN.Open /tmp/x\nNMT.StartRemoteNode 5";
 
                 string file = Path.GetTempFileName();
@@ -116,6 +134,45 @@ namespace MobileRobot.Tests
 
                 Assert.Equal("CAN.Open /tmp/x\nNMT.StartRemoteNode 5", editor.TextUniform);
                 Assert.Equal(file, editor.FileName);
+
+                // a new document is saved through the dialog, not over the file opened before
+                editor.OnNew(null, null);
+                editor.Text = "NMT.ResetNode 9";
+                using (WinForms.Answer(f => f.GetType().Name == "DialogForm" && ++dialogs > 0 && (f.DialogResult = DialogResult.Cancel) == DialogResult.Cancel))
+                    editor.SaveFile();
+                Assert.Equal(2, dialogs);
+                Assert.False(File.Exists(file));
+            }
+        }
+
+        [Fact]
+        public void AdvancedRichTextBoxUndoAndRedoStayWithinTheHistory()
+        {
+            using (Form form = new Form())
+            {
+                AdvancedRichTextBox rtf = new AdvancedRichTextBox();
+                form.Controls.Add(rtf);
+                form.Show();
+                rtf.Text = "one";
+                rtf.Text = "two";
+
+                rtf.Undo();
+                rtf.Undo();
+                Assert.False(rtf.CanUndo);
+                Assert.Equal("one", rtf.Text.TrimEnd());
+                rtf.Redo();
+                rtf.Redo();
+                Assert.False(rtf.CanRedo);
+                Assert.Equal("two", rtf.Text.TrimEnd());
+
+                rtf.ClearUndo();
+                rtf.Undo();
+                Assert.Equal("two", rtf.Text.TrimEnd());
+
+                int fontChanges = 0;
+                rtf.FontChanged += (s, e) => fontChanges++;
+                rtf.Font = new Font(rtf.Font.FontFamily, 14);
+                Assert.Equal(1, fontChanges);
             }
         }
 
