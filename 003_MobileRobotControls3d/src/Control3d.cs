@@ -251,7 +251,7 @@ namespace MobileRobot.Controls3d
                     mat3d.Specular = mat.Specular;
                     _materials.Add(mat3d);
                 }
-                catch { }
+                catch { _materials.Add(new Microsoft.DirectX.Direct3D.Material()); }
 
                 try
                 {
@@ -263,7 +263,7 @@ namespace MobileRobot.Controls3d
                     Direct3D.Texture tex = Direct3D.TextureLoader.FromStream(_device, stream);
                     _textures.Add(tex);
                 }
-                catch { }
+                catch { _textures.Add(null); }
                 try
                 {
                     _blends.Add(sm.Blend);

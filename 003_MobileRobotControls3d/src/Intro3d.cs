@@ -32,6 +32,7 @@ namespace MobileRobot.Controls3d
             //-- 3d Text test
             System.Drawing.Font gdiFont = new System.Drawing.Font(FontFamily.GenericSansSerif, 10.0f);
             _mesh3DText = Mesh.TextFromFont(_device, gdiFont, "Mobile robot studio", 0.0005f, 0.2f);
+            gdiFont.Dispose();
         }
         #endregion
 

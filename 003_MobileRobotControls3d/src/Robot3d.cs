@@ -61,7 +61,7 @@ namespace MobileRobot.Controls3d
             offset = Matrix.Multiply(offset, _meshTranslation);
             _device.Transform.World = offset;
                         
-            for (int i = 0; i < _meshMaterials.Length; i++)
+            for (int i = 0; _meshMaterials != null && i < _meshMaterials.Length; i++)
             {
                 if (_device.RenderState.FillMode== Direct3D.FillMode.Solid)
                 {

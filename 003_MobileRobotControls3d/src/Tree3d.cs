@@ -38,10 +38,11 @@ namespace MobileRobot.Controls3d
 
         public override void InitVertexBuffer()
         {
-            if ((_polyLine == null) || (_polyLine.Length == 0)) return;
-
+            if (_vertexBuffer != null) _vertexBuffer.Dispose();
             _vertexBuffer = null;
             _subSets.Clear();
+
+            if ((_polyLine == null) || (_polyLine.Length == 0)) return;
 
             List<CustomVertex.PositionNormalTextured> v = new List<CustomVertex.PositionNormalTextured>();
 

@@ -58,7 +58,7 @@ namespace MobileRobot.Controls3d
             {
                 _worldManual = value;
 
-                Visible = (_device == null) ? false : !Device.Disposed;
+                if (_device != null) Visible = !Device.Disposed;
             }
         }
 
@@ -123,6 +123,7 @@ namespace MobileRobot.Controls3d
 
                 if (_enableRender)
                 {
+                    if ((_thread != null) && (_thread.IsAlive)) _thread.Abort();
                     _thread = new Thread(OnRender);
                     _thread.Priority = ThreadPriority.Lowest;
                     _thread.Start();
@@ -143,15 +144,15 @@ namespace MobileRobot.Controls3d
         /// <summary> Color of the left - top text </summary>
         public Color LinesColor
         {
-            get { return _hud.LinesColor; }
-            set { _hud.LinesColor = value; }
+            get { return (_hud == null) ? Color.Empty : _hud.LinesColor; }
+            set { if (_hud != null) _hud.LinesColor = value; }
         }
 
         /// <summary> Indicates to show the text in the left - upper corner </summary>
         public bool LinesShow
         {
-            get { return _hud.LinesShow; }
-            set { _hud.LinesShow = value; }
+            get { return (_hud != null) && _hud.LinesShow; }
+            set { if (_hud != null) _hud.LinesShow = value; }
         }
         #endregion
 
@@ -519,7 +520,7 @@ namespace MobileRobot.Controls3d
             }
 
             _device.Transform.Projection = Matrix.PerspectiveFovLH(0.9f,
-                                                                   1.0f, 1.0f, 100.0f);
+                                                                   (float)Width / Math.Max(Height, 1), 1.0f, 100.0f);
         }
         #endregion
 
@@ -551,14 +552,18 @@ namespace MobileRobot.Controls3d
                 try
                 {
                     _device.BeginScene();
+                    try
+                    {
+                        DrawScene();
 
-                    DrawScene();
-
-                    //-- Draw the overlay (if we want to)
-                    if (_showHud) _hud.Draw();
-                    if (_showIntro) _intro.Draw();
-
-                    _device.EndScene();
+                        //-- Draw the overlay (if we want to)
+                        if (_showHud) _hud.Draw();
+                        if (_showIntro) _intro.Draw();
+                    }
+                    finally
+                    {
+                        _device.EndScene();
+                    }
                     _device.Present();
                 }
                 catch { } //-- The scene is *dirty* because sometimes the device is not ready

@@ -26,6 +26,10 @@ namespace MobileRobot.Tests
                 Viewport3d viewport = new Viewport3d();
                 form.Controls.Add(viewport);
                 form.Show();
+                // before there is a device the view stays shown and its HUD lines read as off
+                viewport.EnableWorldManual = false;
+                Assert.True(viewport.Visible);
+                Assert.False(viewport.LinesShow);
                 viewport.Reset();
                 Assert.NotNull(viewport.Device);
 
@@ -58,6 +62,8 @@ namespace MobileRobot.Tests
 
                 viewport.Tree3D.PolyLine = new[] { new Point(0, 0), new Point(1, 1), new Point(2, 0) };
                 Assert.Equal(3, Vertices(viewport.Tree3D).Length);
+                viewport.Tree3D.PolyLine = new Point[0];
+                Assert.Null(WinForms.Field<VertexBuffer>(viewport.Tree3D, "_vertexBuffer"));
                 viewport.Render();
             }
         }

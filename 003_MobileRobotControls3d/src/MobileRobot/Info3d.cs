@@ -68,9 +68,11 @@ namespace MobileRobot
 
             System.Drawing.Font font = new System.Drawing.Font(FontFamily.GenericSansSerif, 8, FontStyle.Bold);
             _font = new Microsoft.DirectX.Direct3D.Font(_device, font);
+            font.Dispose();
 
             font = new System.Drawing.Font(FontFamily.GenericSerif, 12, FontStyle.Bold);
             _fontLines = new Microsoft.DirectX.Direct3D.Font(_device, font);
+            font.Dispose();
 
             _linesShow = false;
             _lines = new List<string>();
