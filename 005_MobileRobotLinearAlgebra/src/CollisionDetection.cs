@@ -201,7 +201,7 @@ namespace MobileRobot.LinearAlgebra
 
         public static bool IntersectPolygonPolygon(Polygon polygon1, Polygon polygon2)
         {
-            double dx = Math.Abs(polygon1.CenterX - polygon2.CenterY);
+            double dx = Math.Abs(polygon1.CenterX - polygon2.CenterX);
             double dy = Math.Abs(polygon1.CenterY - polygon2.CenterY);
             double w = polygon1.Width / 2 + polygon2.Width / 2;
             double h = polygon1.Height / 2 + polygon2.Height / 2;
@@ -212,10 +212,13 @@ namespace MobileRobot.LinearAlgebra
                 return false;
 
 
-            // Check if all points of polygon1 are outside of polygon2
+            // Check if all points of each polygon are outside of the other one
             // If true, polygons don't intersect
             foreach (Point point in polygon1)
                 if (IntersectPointPolygon(point, polygon2))
+                    return true;
+            foreach (Point point in polygon2)
+                if (IntersectPointPolygon(point, polygon1))
                     return true;
 
             Segment[] sides1 = polygon1.Sides, sides2 = polygon2.Sides;

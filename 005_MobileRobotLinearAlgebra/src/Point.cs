@@ -89,7 +89,7 @@ namespace MobileRobot.LinearAlgebra
 
         public static Vector operator -(Point pA, Point pB)
         {
-            return new Vector(pA, pB);
+            return new Vector(pB, pA);
         }
 
         #endregion

@@ -166,7 +166,7 @@ namespace MobileRobot.LinearAlgebra
             foreach (Segment side in polygon.Sides)
             {
                 double segmentLength = Point.Distance(side.PointA, side.PointB);
-                int separations = (int)(segmentLength / maxLength);
+                int separations = (int)Math.Ceiling(segmentLength / maxLength);
 
                 result_polygon.Add(side.PointA);
                 if (separations > 1)

@@ -28,7 +28,7 @@ namespace MobileRobot.LinearAlgebra
 
         public double Angle
         {
-            get { return Math.Atan(_y / _x); }
+            get { return Math.Atan2(_y, _x); }
         }
 
         #endregion
@@ -117,7 +117,9 @@ namespace MobileRobot.LinearAlgebra
         {
             double scal = v1 * v2;
             double length = v1.Length * v2.Length;
-            return Math.Acos(scal / length);
+            if (length == 0)
+                return 0;
+            return Math.Acos(Math.Max(-1, Math.Min(1, scal / length)));
         }
         public static double GetAngleWithSign(Vector v1, Vector v2)
         {

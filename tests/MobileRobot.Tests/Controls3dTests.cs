@@ -42,7 +42,8 @@ namespace MobileRobot.Tests
                 Block3D block3d = new Block3D(viewport.Device);
                 block3d.LoadObject(engine, block);
                 CustomVertex.PositionNormalTextured[] vertices = Vertices(block3d);
-                Assert.Equal(3 * 6 + 3 * 3, vertices.Length);
+                // its sides of 0.6 to 0.67 are cut in two at the world's 0.5 division
+                Assert.Equal(6 * 6 + 6 * 3, vertices.Length);
                 Assert.All(vertices, v => Assert.InRange(v.X, block.Polygon.MinX - 1e-6, block.Polygon.MaxX + 1e-6));
                 Assert.Equal(0.3f, vertices.Max(v => v.Y), 5);
 

@@ -50,6 +50,7 @@ namespace MobileRobot.Tests
             Assert.True(CollisionDetection.IntersectPolygonPolygon(a, b));
             b.Move(3, 0);
             Assert.False(CollisionDetection.IntersectPolygonPolygon(a, b));
+            Assert.True(CollisionDetection.IntersectPolygonPolygon(Square(2), a));
             Assert.True(CollisionDetection.IntersectSegmentPolygon(new Segment(-3, 0, 3, 0), a));
 
             Assert.True(CollisionDetection.IsPolygonValid(a));
@@ -93,6 +94,22 @@ namespace MobileRobot.Tests
 
             Polygon split = Polygon.SeparateLongSides(Square(1), 0.5);
             Assert.Equal(16, split.Count);
+            Assert.All(Polygon.SeparateLongSides(Square(1), 0.8).Sides, s => Assert.InRange(s.Length, 0, 0.8));
+        }
+
+        [Fact]
+        public void VectorsBetweenPointsAndTheirAngles()
+        {
+            Vector difference = new Point(3, 1) - new Point(1, 0);
+            Assert.Equal(2, difference.X, 9);
+            Assert.Equal(1, difference.Y, 9);
+
+            Assert.Equal(Math.PI, new Vector(-1, 0).Angle, 9);
+            Assert.Equal(-3 * Math.PI / 4, new Vector(-1, -1).Angle, 9);
+
+            Assert.Equal(0, Vector.GetAngle(new Vector(2, 5), new Vector(4, 10)), 9);
+            Assert.Equal(Math.PI, Vector.GetAngle(new Vector(2, 5), new Vector(-2, -5)), 9);
+            Assert.Equal(0, Vector.GetAngle(new Vector(0, 0), new Vector(1, 0)), 9);
         }
     }
 }
