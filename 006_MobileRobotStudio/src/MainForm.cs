@@ -1314,6 +1314,7 @@ namespace MobileRobot.Studio
          ProjectInfo projectInfo = new ProjectInfo (_engine);
          projectInfo.StartPosition = FormStartPosition.CenterParent;
          projectInfo.ShowDialog();
+         projectInfo.Dispose();
       }
       // Summary: Action. Close the application window
       private void exitToolStripMenuItem_Click(object sender, EventArgs e)
@@ -1395,6 +1396,7 @@ namespace MobileRobot.Studio
       {         
          About about = new About ();         
          about.ShowDialog ();
+         about.Dispose ();
       }
    }
 }

@@ -195,6 +195,7 @@ namespace MobileRobot.Studio
 		public void Init(int frames)
 		{
 			// Initialize private fields
+			this._timer.Stop();
 			this._state = SimulationState.Stop;
 			this._currentFrame = 0;
 			// Raises only OnUpdate, not OnStop, so listeners are redrawn at frame 0 without a stop

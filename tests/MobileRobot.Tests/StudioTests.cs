@@ -156,6 +156,8 @@ namespace MobileRobot.Tests
                 for (int i = 0; i < 100 && simulation.CurrentFrame != 0; i++) { System.Threading.Thread.Sleep(10); Application.DoEvents(); }
                 Assert.Equal(0, simulation.CurrentFrame);
                 Assert.Equal(SimulationState.Play, simulation.State);
+                simulation.Init(simulation.Frames);
+                Assert.False(WinForms.Field<Timer>(simulation, "_timer").Enabled);
                 WinForms.Field<ToolStripMenuItem>(form, "mi_simStop").PerformClick();
                 Assert.Equal(SimulationState.Stop, simulation.State);
 

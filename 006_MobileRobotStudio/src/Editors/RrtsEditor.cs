@@ -248,7 +248,7 @@ namespace MobileRobot.Studio.Editors
                 float y1 = pnlView.Height - (node.Data.Location.FloatY + _graphOffsetY) * _graphZoomY;
                 float x2 = (next.Location.FloatX + _graphOffsetX) * _graphZoomX;
                 float y2 = pnlView.Height - (next.Location.FloatY + _graphOffsetY) * _graphZoomY;
-                g.DrawLine(new Pen(color, size), x1, y1, x2, y2);
+                using (Pen pen = new Pen(color, size)) g.DrawLine(pen, x1, y1, x2, y2);
             }
             foreach (TreeNode<RobotConfiguration> next in node.Next)
             {
@@ -265,8 +265,8 @@ namespace MobileRobot.Studio.Editors
                 float y = pnlView.Height - (poly[t].FloatY + _graphOffsetY) * _graphZoomY;
                 pp[t] = new PointF(x, y);
             }
-            g.FillPolygon(new SolidBrush(back), pp);
-            g.DrawPolygon(new Pen(line, size), pp);
+            using (SolidBrush brush = new SolidBrush(back)) g.FillPolygon(brush, pp);
+            using (Pen pen = new Pen(line, size)) g.DrawPolygon(pen, pp);
         }
 
         private void PaintPath(Graphics g, RobotPath path, Color color, float size)
@@ -278,14 +278,14 @@ namespace MobileRobot.Studio.Editors
                 float y = pnlView.Height - (path[t].Location.FloatY + _graphOffsetY) * _graphZoomY;
                 pp[t] = new PointF(x, y);
             }
-            if (pp.Length > 2) g.DrawLines(new Pen(color, size), pp);
+            if (pp.Length >= 2) using (Pen pen = new Pen(color, size)) g.DrawLines(pen, pp);
         }
 
         private void PaintPoint(Graphics g, MobileRobot.LinearAlgebra.Point p, Color color, float size)
         {
             float x = (p.FloatX + _graphOffsetX) * _graphZoomX;
             float y = pnlView.Height - (p.FloatY + _graphOffsetY) * _graphZoomY;
-            g.FillEllipse(new SolidBrush(color), x - (size / 2), y - (size / 2), size, size);
+            using (SolidBrush brush = new SolidBrush(color)) g.FillEllipse(brush, x - (size / 2), y - (size / 2), size, size);
 
         }
 

@@ -394,7 +394,7 @@ namespace MobileRobot.Studio.Editors
             {
                 tsLocation.Text = string.Format("Loc.X = {0:F2}; Loc.Y = {1:F2}",
                                                 worldControl.Polygon.MinX + pc.Center.X/_zoomFactor,
-                                                worldControl.Polygon.MinY + pc.Center.Y/_zoomFactor);
+                                                -worldControl.Polygon.MinY - pc.Center.Y/_zoomFactor);
             }
         }
 
@@ -727,6 +727,7 @@ namespace MobileRobot.Studio.Editors
             ProjectInfo dlg = new ProjectInfo(_engine);
             dlg.StartPosition = FormStartPosition.CenterParent;
 			dlg.ShowDialog();
+			dlg.Dispose();
         }
 
         protected override void Dispose(bool disposing)
