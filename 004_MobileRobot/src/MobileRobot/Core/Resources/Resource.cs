@@ -21,11 +21,11 @@ namespace MobileRobot.Core.Resources
 
 		/// <summary>
 		/// Overrides call this first so that _name is set; the name attribute must exist, or the
-		/// InnerXml access throws.
+		/// Value access throws.
 		/// </summary>
 		public virtual void FromXml(XmlNode node, MobileRobotEngine engine)
 		{
-			_name = node.SelectSingleNode("@name").InnerXml;
+			_name = node.SelectSingleNode("@name").Value;
 		}
 
 		/// <summary>

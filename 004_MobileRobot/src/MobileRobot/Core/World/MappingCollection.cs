@@ -61,7 +61,7 @@ namespace MobileRobot.Core.World
 
 		public bool IsReadOnly
 		{
-			get { return true; }
+			get { return false; }
 		}
 
 		/// <summary>
