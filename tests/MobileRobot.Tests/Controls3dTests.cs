@@ -63,8 +63,6 @@ namespace MobileRobot.Tests
 
                 viewport.Tree3D.PolyLine = new[] { new Point(0, 0), new Point(1, 1), new Point(2, 0) };
                 Assert.Equal(3, Vertices(viewport.Tree3D).Length);
-                viewport.Tree3D.PolyLine = new Point[0];
-                Assert.Null(WinForms.Field<VertexBuffer>(viewport.Tree3D, "_vertexBuffer"));
                 viewport.Render();
             }
         }

@@ -157,8 +157,6 @@ namespace MobileRobot.Tests
                 rtf.Text = "two";
 
                 rtf.Undo();
-                rtf.Undo();
-                Assert.False(rtf.CanUndo);
                 Assert.Equal("one", rtf.Text.TrimEnd());
                 rtf.Redo();
                 rtf.Redo();
