@@ -58,7 +58,7 @@ namespace MobileRobot.Can.CanOpen
 
         /// <summary>
         /// Sets the port speed and initializes the CAN bus with the baud speed's second bit timing
-        /// (the "x-0-7-5" column, the one given for every speed) and the CAN type.
+        /// (the "x-0-7-5" column) and the CAN type.
         /// </summary>
         public void CanInit(BaudSpeed baudSpeed, PortSpeed portSpeed, bool extended)
         {
