@@ -229,7 +229,7 @@ namespace MobileRobot.Controls
                 {
                     return _entries[--_undoIndex];
                 }
-                catch { _undoIndex++; }
+                catch { }
                 return _entries[0];
             }
 
@@ -239,8 +239,8 @@ namespace MobileRobot.Controls
                 {
                     return _entries[++_undoIndex];
                 }
-                catch { _undoIndex--; }
-                return _entries[_undoIndex];
+                catch { }
+                return _entries[0];
             }
 
 
@@ -820,6 +820,8 @@ namespace MobileRobot.Controls
 
         public void Redo()
         {
+            if (!CanRedo)
+                return;
             Int32 sstart = SelectionStart;
             Int32 slength = SelectionLength;
             BeginUpdate();

@@ -121,16 +121,12 @@ namespace MobileRobot.Controls3d
             {
                 _enableRender = value;
 
+                if ((_thread != null) && (_thread.IsAlive)) _thread.Abort();
                 if (_enableRender)
                 {
-                    if ((_thread != null) && (_thread.IsAlive)) _thread.Abort();
                     _thread = new Thread(OnRender);
                     _thread.Priority = ThreadPriority.Lowest;
                     _thread.Start();
-                }
-                else
-                {
-                    if ((_thread != null) && (_thread.IsAlive)) _thread.Abort();
                 }
             }
         }
