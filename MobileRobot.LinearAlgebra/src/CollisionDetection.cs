@@ -106,10 +106,10 @@ namespace MobileRobot.LinearAlgebra
             Point p1, p2;
             Segment poly_segment;
 
-            Segment vertical1Segment, vertical2Segment;
+            Segment horizontal1Segment, horizontal2Segment;
             int x1_check, x2_check;
 
-            Segment horizontal1Segment, horizontal2Segment;
+            Segment vertical1Segment, vertical2Segment;
             int y1_check, y2_check;
 
             // Point is outside polygon's bounding box
@@ -134,8 +134,8 @@ namespace MobileRobot.LinearAlgebra
             if (l > 0)
                 return false;
 
-            vertical1Segment = new Segment(point, new Point(polygon.MinX - 1, point.Y));
-            vertical2Segment = new Segment(point, new Point(polygon.MaxX + 1, point.Y));
+            horizontal1Segment = new Segment(point, new Point(polygon.MinX - 1, point.Y));
+            horizontal2Segment = new Segment(point, new Point(polygon.MaxX + 1, point.Y));
 
             x1_check = x2_check = 0;
             for (k = 0; k < polygon.Count; k++)
@@ -144,10 +144,10 @@ namespace MobileRobot.LinearAlgebra
                 p2 = polygon[Utils.ArrayOffset(k, polygon.Count, 1)];
                 poly_segment = new Segment(p1, p2);
 
-                if (IntersectSegmentSegment(vertical1Segment, poly_segment))
+                if (IntersectSegmentSegment(horizontal1Segment, poly_segment))
                     x1_check++;
 
-                if (IntersectSegmentSegment(vertical2Segment, poly_segment))
+                if (IntersectSegmentSegment(horizontal2Segment, poly_segment))
                     x2_check++;
             }
 
@@ -157,8 +157,8 @@ namespace MobileRobot.LinearAlgebra
             if (x1_check % 2 == 0 && x2_check % 2 == 0)
                 return false;
 
-            horizontal1Segment = new Segment(point, new Point(point.X, polygon.MinY - 1));
-            horizontal2Segment = new Segment(point, new Point(point.X, polygon.MaxY + 1));
+            vertical1Segment = new Segment(point, new Point(point.X, polygon.MinY - 1));
+            vertical2Segment = new Segment(point, new Point(point.X, polygon.MaxY + 1));
 
             y1_check = y2_check = 0;
             for (k = 0; k < polygon.Count; k++)
@@ -167,10 +167,10 @@ namespace MobileRobot.LinearAlgebra
                 p2 = polygon[Utils.ArrayOffset(k, polygon.Count, 1)];
                 poly_segment = new Segment(p1, p2);
 
-                if (IntersectSegmentSegment(horizontal1Segment, poly_segment))
+                if (IntersectSegmentSegment(vertical1Segment, poly_segment))
                     y1_check++;
 
-                if (IntersectSegmentSegment(horizontal2Segment, poly_segment))
+                if (IntersectSegmentSegment(vertical2Segment, poly_segment))
                     y2_check++;
             }
 

@@ -57,8 +57,7 @@ namespace MobileRobot.LinearAlgebra
             double x = pB.X - pA.X;
             double y = pB.Y - pA.Y;
 
-            double l = Math.Sqrt(x * x + y * y);
-            return l;
+            return Math.Sqrt(x * x + y * y);
         }
 
         public static Point Offset(Point pA, Point pB, double offset)

@@ -172,7 +172,7 @@ namespace MobileRobot.LinearAlgebra
                 if (separations > 1)
                     for (int i = 1; i < separations; i++)
                     {
-                        Point newPoint = Point.Offset(side.PointA, side.PointB, (segmentLength) / separations * i);
+                        Point newPoint = Point.Offset(side.PointA, side.PointB, segmentLength / separations * i);
                         result_polygon.Add(newPoint);
                     }
             }
@@ -406,10 +406,10 @@ namespace MobileRobot.LinearAlgebra
         }
         public void SeparateSegmentAtPoint(int index, bool next)
         {
-            Point Pa = this.Points[index];
-            Point Pb = this.Points[Utils.ArrayOffset(index, this.Count, next ? 1 : -1)];
-            double SegmentLength = Point.Distance(Pa, Pb);
-            Point middle = Point.Offset(Pa, Pb, SegmentLength / 2);
+            Point pA = this.Points[index];
+            Point pB = this.Points[Utils.ArrayOffset(index, this.Count, next ? 1 : -1)];
+            double segmentLength = Point.Distance(pA, pB);
+            Point middle = Point.Offset(pA, pB, segmentLength / 2);
             this.Insert(Utils.ArrayOffset(index, this.Count, next ? 1 : 0), middle);
         }
 

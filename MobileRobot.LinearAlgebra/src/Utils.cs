@@ -15,13 +15,13 @@ namespace MobileRobot.LinearAlgebra
            {
                // Positive offset
                tmp = i + offset;
-               return (tmp >= length) ? tmp - (length) : tmp;
+               return (tmp >= length) ? tmp - length : tmp;
            }
            if (offset < 0)
            {
                // Negative offset
                tmp = i + offset;
-               return (tmp < 0) ? tmp + (length) : tmp;
+               return (tmp < 0) ? tmp + length : tmp;
            }
            return 0;
        }
@@ -42,8 +42,7 @@ namespace MobileRobot.LinearAlgebra
             if (Math.Abs(angle) > 2.0 * Math.PI)
             {
                 int s = (int)(angle / (2.0 * Math.PI));
-                double _angle = angle - (2.0 * Math.PI * s);
-                return  _angle;
+                return angle - (2.0 * Math.PI * s);
             }
             return angle; 
         }
