@@ -39,7 +39,7 @@ namespace MobileRobot.Can.CanOpen
 
         public void EnterPreOperational(byte nodeId)
         {
-            Send(CommandSpecifier.EnterPreOprational, nodeId);
+            Send(CommandSpecifier.EnterPreOperational, nodeId);
         }
 
         public void ResetNode(byte nodeId)

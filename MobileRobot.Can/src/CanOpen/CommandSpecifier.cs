@@ -16,9 +16,9 @@ namespace MobileRobot.Can.CanOpen
         StopRemoteNode = 2,//Stop remote node
 
         /// <summary>
-        /// Enter pre-oprational
+        /// Enter pre-operational
         /// </summary>
-        EnterPreOprational = 128,//Enter pre-oprational
+        EnterPreOperational = 128,//Enter pre-operational
 
         /// <summary>
         /// Reset node
