@@ -321,8 +321,8 @@ namespace MobileRobot.Core
 			/// <summary>
 			/// Busca el método coincidente con el nombrado y la cantidad de argumentos
 			/// </summary>
-			/// <param name="agumentsCount">Cantidad de argumentos</param>
-			private MethodInfo SearchMethod(Int32 agumentsCount)
+			/// <param name="argumentsCount">Cantidad de argumentos</param>
+			private MethodInfo SearchMethod(Int32 argumentsCount)
 			{
 				Type t = _objRef.GetType();
 				// Only public instance methods declared on the target's own type are searched, so
@@ -332,7 +332,7 @@ namespace MobileRobot.Core
 				for (Int32 ind = 0; ind < methods.Length; ind++) {
 					MethodInfo method = methods[ind];
 					ParameterInfo[] parameters = method.GetParameters();
-					if (method.Name == _cmdInstruction && parameters.Length == agumentsCount)
+					if (method.Name == _cmdInstruction && parameters.Length == argumentsCount)
 						return method;
 				}
 				return null;

@@ -71,14 +71,14 @@ namespace MobileRobot.Core.World
         /// Looks up the stored name; the dictionary indexer throws KeyNotFoundException if no
         /// mapping has that name.
         /// </summary>
-        internal void SetMapping(MappingCollection _mappings)
+        internal void SetMapping(MappingCollection mappings)
         {
-            _mappingObject = _mappings[_mapping];
+            _mappingObject = mappings[_mapping];
         }
 
 		public static implicit operator Polygon(Block obj)
 		{
-			return (obj as Block).Polygon;
+			return obj.Polygon;
 		}
 
 		#region IXmlObject Members
@@ -90,7 +90,7 @@ namespace MobileRobot.Core.World
 	    public virtual void LoadFromXml(XmlNode node)
 	    {
 	        _name = node.SelectSingleNode("@name").InnerText;
-	        _visible = node.SelectSingleNode("@visible").InnerText == "true" ? true : false;
+	        _visible = node.SelectSingleNode("@visible").InnerText == "true";
 	        _polygon = PolygonParser.GetPolygon(node);
 	        _mapping = node.SelectSingleNode("@mapping").InnerText;
 	    }

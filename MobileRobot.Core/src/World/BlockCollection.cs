@@ -60,7 +60,7 @@ namespace MobileRobot.Core.World
 
         public bool Contains(string name)
         {
-            return _objects.ContainsKey(name); ;
+            return _objects.ContainsKey(name);
         }
 
         public bool Contains(Block item)

@@ -28,14 +28,12 @@ namespace MobileRobot.Core.World
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
             doc.Load(inStream);
-            XmlNode inNode;
 
             // Mapping //
             XmlNodeList mappingL = doc.SelectNodes("root/mappings/mapping");
             foreach (XmlNode child in mappingL)
             {
-                inNode = (XmlNode)child;
-                _mappings.Add(new Mapping(inNode));
+                _mappings.Add(new Mapping(child));
             }
 
             // Robot //
@@ -43,8 +41,7 @@ namespace MobileRobot.Core.World
             Robot rbt;
             foreach (XmlNode child in robotL)
             {
-                inNode = (XmlNode)child;
-                rbt = new Robot(inNode);
+                rbt = new Robot(child);
                 rbt.SetMapping(_mappings);
 
                 _robots.Add(rbt);

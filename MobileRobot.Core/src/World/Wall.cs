@@ -73,13 +73,11 @@ namespace MobileRobot.Core.World
 		public override void LoadFromXml(XmlNode node)
 		{
 			//load properties
-			XmlNode wallNode = node;
-
-			_zoomFactor = Convert.ToDouble(wallNode.SelectSingleNode("zoomFactor/@value").InnerText, Utils.NumberProvider);
-			_wallThickness = Convert.ToDouble(wallNode.SelectSingleNode("wallThickness/@value").InnerText, Utils.NumberProvider);
-			_wallHeight = Convert.ToDouble(wallNode.SelectSingleNode("wallHeight/@value").InnerText, Utils.NumberProvider);
-			_reverseLayout = wallNode.SelectSingleNode("reverseLayout/@value").InnerText == "true" ? true : false;
-			_dxDivision = Convert.ToDouble(wallNode.SelectSingleNode("dxDivision/@value").InnerText, Utils.NumberProvider);
+			_zoomFactor = Convert.ToDouble(node.SelectSingleNode("zoomFactor/@value").InnerText, Utils.NumberProvider);
+			_wallThickness = Convert.ToDouble(node.SelectSingleNode("wallThickness/@value").InnerText, Utils.NumberProvider);
+			_wallHeight = Convert.ToDouble(node.SelectSingleNode("wallHeight/@value").InnerText, Utils.NumberProvider);
+			_reverseLayout = node.SelectSingleNode("reverseLayout/@value").InnerText == "true";
+			_dxDivision = Convert.ToDouble(node.SelectSingleNode("dxDivision/@value").InnerText, Utils.NumberProvider);
 		}
 
 		/// <summary>
