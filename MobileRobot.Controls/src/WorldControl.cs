@@ -22,11 +22,11 @@ namespace MobileRobot.Controls
 		private Pen   penArrow;
 		private Pen   penArrow2;
 
-		private float x;
-		private float width;
-		private float y;
-		private float height;
-		private float size;
+		private float _frameX;
+		private float _frameWidth;
+		private float _frameY;
+		private float _frameHeight;
+		private float _rulerSize;
 
 		public float LineX
 		{
@@ -51,7 +51,7 @@ namespace MobileRobot.Controls
 			_format	= new StringFormat(StringFormatFlags.DirectionVertical);
 
 			Inflat		= 20;
-			size		= 15;
+			_rulerSize	= 15;
 
 			brushBack	= new SolidBrush(Color.FromArgb(100, Color.White));
 			brushFore	= new SolidBrush(Color.FromArgb(100, Color.Black));
@@ -69,10 +69,10 @@ namespace MobileRobot.Controls
 
 		protected override void OnResize(EventArgs e)
 		{
-			x		= (float)Inflat;
-			width	= (float)(Width - 2 * Inflat);
-			y		= (float)Inflat;
-			height	= (float)(Height - 2 * Inflat);
+			_frameX		= (float)Inflat;
+			_frameWidth	= (float)(Width - 2 * Inflat);
+			_frameY		= (float)Inflat;
+			_frameHeight	= (float)(Height - 2 * Inflat);
 
 			base.OnResize(e);
 		}
@@ -83,51 +83,51 @@ namespace MobileRobot.Controls
 
 			g.SmoothingMode = SmoothingMode.AntiAlias;
 
-			bool	b	= (_x >= x) && (_x <= Width - x) && (_y >= y) && (_y <= Height - y);
-			PointF[] arr = new PointF[] { new PointF(_x - 2, 0), new PointF(_x + 2, 0), new PointF(_x, y) };
-			PointF[] arr2 = new PointF[] { new PointF(0, _y - 2), new PointF(0, _y + 2), new PointF(x, _y) };
-			PointF[] arr3 = new PointF[] { new PointF(_x - 2, Height), new PointF(_x + 2, Height), new PointF(_x, Height - y) };
-			PointF[] arr4 = new PointF[] { new PointF(Width, _y - 2), new PointF(Width, _y + 2), new PointF(Width - x, _y) };
+			bool	cursorInside	= (_x >= _frameX) && (_x <= Width - _frameX) && (_y >= _frameY) && (_y <= Height - _frameY);
+			PointF[] topArrow = new PointF[] { new PointF(_x - 2, 0), new PointF(_x + 2, 0), new PointF(_x, _frameY) };
+			PointF[] leftArrow = new PointF[] { new PointF(0, _y - 2), new PointF(0, _y + 2), new PointF(_frameX, _y) };
+			PointF[] bottomArrow = new PointF[] { new PointF(_x - 2, Height), new PointF(_x + 2, Height), new PointF(_x, Height - _frameY) };
+			PointF[] rightArrow = new PointF[] { new PointF(Width, _y - 2), new PointF(Width, _y + 2), new PointF(Width - _frameX, _y) };
 
 			int		horzCenter	 = Width / 2;
 			int		vertCenter	 = Height / 2;
 			int		horzOffset	 = Width / 10;
 			int		vertOffset	 = Height / 10;
 
-			g.FillRectangle(brushBack, x, 0, width, size);
+			g.FillRectangle(brushBack, _frameX, 0, _frameWidth, _rulerSize);
 
-			if (b)
+			if (cursorInside)
 			{
-				g.FillPolygon(brushArrow, arr);
-				g.FillPolygon(brushArrow, arr3);
+				g.FillPolygon(brushArrow, topArrow);
+				g.FillPolygon(brushArrow, bottomArrow);
 			}
 
-			g.DrawRectangle(penFore, x, 0, width, size);
-			g.FillRectangle(brushBack, 0, y, size, height);
+			g.DrawRectangle(penFore, _frameX, 0, _frameWidth, _rulerSize);
+			g.FillRectangle(brushBack, 0, _frameY, _rulerSize, _frameHeight);
 
-			if (b)
+			if (cursorInside)
 			{
-				g.FillPolygon(brushArrow, arr2);
-				g.FillPolygon(brushArrow, arr4);
+				g.FillPolygon(brushArrow, leftArrow);
+				g.FillPolygon(brushArrow, rightArrow);
 			}
 
-			g.DrawRectangle(penFore, 0, y, size, height);
+			g.DrawRectangle(penFore, 0, _frameY, _rulerSize, _frameHeight);
 
 			base.OnPaint(e);
 
 			// Рисуем сетку
-			g.DrawRectangle(penArrow2, x, y, width, height);
+			g.DrawRectangle(penArrow2, _frameX, _frameY, _frameWidth, _frameHeight);
 			for (int i = 0; i < 5; i++)
 			{
-				float px = (float)horzCenter + (float)i * horzOffset;
-				float nx = (float)horzCenter - (float)i * horzOffset;
-				float py = (float)vertCenter + (float)i * vertOffset;
-				float ny = (float)vertCenter - (float)i * vertOffset;
+				float px = horzCenter + i * horzOffset;
+				float nx = horzCenter - i * horzOffset;
+				float py = vertCenter + i * vertOffset;
+				float ny = vertCenter - i * vertOffset;
 
-				g.DrawLine(penArrow2, px, y, px, Height - y);
-				g.DrawLine(penArrow2, nx, y, nx, Height - y);
-				g.DrawLine(penArrow2, x, py, Width - x, py);
-				g.DrawLine(penArrow2, x, ny, Width - x, ny);
+				g.DrawLine(penArrow2, px, _frameY, px, Height - _frameY);
+				g.DrawLine(penArrow2, nx, _frameY, nx, Height - _frameY);
+				g.DrawLine(penArrow2, _frameX, py, Width - _frameX, py);
+				g.DrawLine(penArrow2, _frameX, ny, Width - _frameX, ny);
 
 				// Подписи
 				double pvx = i * horzOffset / ZoomX;
@@ -142,10 +142,10 @@ namespace MobileRobot.Controls
 			}
 
 			// Рисуем линии курсора
-			if (b)
+			if (cursorInside)
 			{
-				g.DrawLine(penArrow, _x, y, _x, Height - y);
-				g.DrawLine(penArrow, x, _y, Width - x, _y);
+				g.DrawLine(penArrow, _x, _frameY, _x, Height - _frameY);
+				g.DrawLine(penArrow, _frameX, _y, Width - _frameX, _y);
 			}
 		}
 
