@@ -660,13 +660,13 @@ namespace MobileRobot.Controls
             if (IsUpdating || control.IsUpdating)
                 return;
 
-            POINT pos = ScrollPossition;
+            POINT pos = ScrollPosition;
             if (syncX)
-                pos.X = control.ScrollPossition.X;
+                pos.X = control.ScrollPosition.X;
             if (syncY)
-                pos.Y = control.ScrollPossition.Y;
+                pos.Y = control.ScrollPosition.Y;
 
-            ScrollPossition = pos;
+            ScrollPosition = pos;
         }
 
         #endregion
@@ -675,7 +675,7 @@ namespace MobileRobot.Controls
 
         public bool IsUpdating
         {
-            get { return _updating == 0 ? false : true; }
+            get { return _updating != 0; }
         }
 
         public bool MarkupOnChange
@@ -689,7 +689,7 @@ namespace MobileRobot.Controls
             get { return _markupEntries; }
         }
 
-        private POINT ScrollPossition
+        private POINT ScrollPosition
         {
             get
             {
@@ -770,7 +770,7 @@ namespace MobileRobot.Controls
         protected override void OnKeyDown(System.Windows.Forms.KeyEventArgs e)
         {
             base.OnKeyDown(e);
-            if (e.Control == true && e.KeyCode == Keys.V)
+            if (e.Control && e.KeyCode == Keys.V)
             {
                 _undoBuffer.Add(Rtf, "Paste");
             }
@@ -779,7 +779,7 @@ namespace MobileRobot.Controls
         protected override void OnKeyUp(System.Windows.Forms.KeyEventArgs e)
         {
             base.OnKeyUp(e);
-            if (e.Control == true && e.KeyCode == Keys.V)
+            if (e.Control && e.KeyCode == Keys.V)
             {
                 MarkupAll();
             }
@@ -940,8 +940,7 @@ namespace MobileRobot.Controls
             }
             else
             {
-                bool result = (bool)pi.GetValue(null, null);
-                return result;
+                return (bool)pi.GetValue(null, null);
             }
         }
 

@@ -322,7 +322,7 @@ namespace MobileRobot.Controls
         {
             if (_showPolygon != null)
             {
-                _showPolygon.Rotate(0.1308996938995747);
+                _showPolygon.Rotate(Math.PI / 24);
                 OnRefreshObject(null, null);
             }
         }
@@ -331,7 +331,7 @@ namespace MobileRobot.Controls
         {
             if (_showPolygon != null)
             {
-                _showPolygon.Rotate(-0.1308996938995747);
+                _showPolygon.Rotate(-Math.PI / 24);
                 OnRefreshObject(null, null);
             }
         }
@@ -351,8 +351,8 @@ namespace MobileRobot.Controls
         {
             if (_showPolygon == null)
                 return;
-            double deltaX = 1 * _inflat - _showPolygon.MinX;
-            double deltaY = 1 * _inflat - _showPolygon.MinY;
+            double deltaX = _inflat - _showPolygon.MinX;
+            double deltaY = _inflat - _showPolygon.MinY;
             _showPolygon.Move(deltaX, deltaY);
             this.Location = new System.Drawing.Point((int)(this.Location.X - deltaX), (int)(this.Location.Y - deltaY));
             this.Size = new System.Drawing.Size((int)(_showPolygon.Width + 2 * _inflat), (int)(_showPolygon.Height + 2 * _inflat));
@@ -459,8 +459,7 @@ namespace MobileRobot.Controls
 
                 if (_moveActive)
                 {
-                    Region region = new Region(this.ClientRectangle);
-                    this.Region = region;
+                    this.Region = new Region(this.ClientRectangle);
                     return;
                 }
                 Region otherRegion = new Region(_showPolygon.GraphicsPath);
@@ -498,7 +497,7 @@ namespace MobileRobot.Controls
             _movePoint = -1;
             if (_showPolygon == null)
                 return;
-            if (Focused == true && _showHandles == true)
+            if (Focused && _showHandles)
             {
                 this.Cursor = System.Windows.Forms.Cursors.SizeAll;
 
@@ -552,8 +551,6 @@ namespace MobileRobot.Controls
         {
             Focus();
             _movePoint = -1;
-            double x = e.X;
-            double y = e.Y;
             PointSearch(e.X, e.Y);
 
             if (_movePoint == -1)

@@ -13,7 +13,7 @@ namespace MobileRobot.Controls
 		private AdvancedRichTextBox rtf;
 		private AdvancedRichTextBox _leftPanel;
 		private PrintDocument _printDocument;
-		private int _checkPrint;
+		private int _printFrom;
 
 		private ContextMenuStrip _contextMenu;
 
@@ -38,7 +38,7 @@ namespace MobileRobot.Controls
 		private ToolStripItem _miCopy;
 		private ToolStripItem _miPaste;
 
-		private ToolStripItem _ssCarret;
+		private ToolStripItem _ssCaret;
 		private ToolStripItem _ssZoom;
 		private ToolStripItem _ssFileName;
 
@@ -180,8 +180,8 @@ namespace MobileRobot.Controls
 			#endregion
 
 			#region StatusStrip
-			_ssCarret							= new ToolStripStatusLabel("Possition: 0x0");
-			_ssCarret.BackColor					= SystemColors.Control;
+			_ssCaret							= new ToolStripStatusLabel("Possition: 0x0");
+			_ssCaret.BackColor					= SystemColors.Control;
 
 			_ssZoom								= new ToolStripStatusLabel("Zoom: 1");
 			_ssZoom.BackColor					= SystemColors.Control;
@@ -192,7 +192,7 @@ namespace MobileRobot.Controls
 
 			_statusStrip						= new StatusStrip();
 			_statusStrip.SizingGrip				= false;
-			_statusStrip.Items.Add(_ssCarret);
+			_statusStrip.Items.Add(_ssCaret);
 			_statusStrip.Items.Add(new ToolStripSeparator());
 			_statusStrip.Items.Add(_ssZoom);
 			_statusStrip.Items.Add(new ToolStripSeparator());
@@ -364,7 +364,7 @@ namespace MobileRobot.Controls
 			int currentLine					= rtf.GetLineFromCharIndex(rtf.SelectionStart);
 			int currentLineOffset			= rtf.SelectionStart - rtf.GetFirstCharIndexOfCurrentLine();
 
-			_ssCarret.Text					= string.Format("Possition: {0}x{1}", currentLine, currentLineOffset);
+			_ssCaret.Text					= string.Format("Possition: {0}x{1}", currentLine, currentLineOffset);
 		}
 
 		public void OnZoomPlus(object sender, EventArgs e)
@@ -404,13 +404,13 @@ namespace MobileRobot.Controls
 
 		private void OnBeginPrint(object sender, PrintEventArgs e)
 		{
-			_checkPrint = 0;
+			_printFrom = 0;
 		}
 
 		private void OnPrintPage(object sender, PrintPageEventArgs e)
 		{
-			_checkPrint				= rtf.Print(_checkPrint, rtf.TextLength, e);
-			if (_checkPrint < rtf.TextLength)
+			_printFrom				= rtf.Print(_printFrom, rtf.TextLength, e);
+			if (_printFrom < rtf.TextLength)
 				e.HasMorePages		= true;
 			else
 				e.HasMorePages		= false;
@@ -418,7 +418,7 @@ namespace MobileRobot.Controls
 
 		private void OnEndPrint(object sender, PrintEventArgs e)
 		{
-			_checkPrint = 0;
+			_printFrom = 0;
 		}
 
 		private void OnScroll(object sender, EventArgs e)
@@ -450,13 +450,13 @@ namespace MobileRobot.Controls
 				_leftPanel.BeginUpdate();
 				rtf.BeginUpdate();
 
-				string[] arr			= new string[rtf.Lines.Length];
+				string[] lineNumbers	= new string[rtf.Lines.Length];
 				for (int i = 0; i < rtf.Lines.Length; i++)
 				{
-					arr[i]				= (i + 1).ToString();
+					lineNumbers[i]		= (i + 1).ToString();
 				}
 
-				_leftPanel.Text			= string.Join("\r\n", arr);
+				_leftPanel.Text			= string.Join("\r\n", lineNumbers);
 
 				// Задаем ширину LineNumber панели равную ширине последней строки на панели
 				string		lastLine	= _leftPanel.Lines[_leftPanel.Lines.Length - 1];
