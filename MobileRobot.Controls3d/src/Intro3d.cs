@@ -44,9 +44,9 @@ namespace MobileRobot.Controls3d
             _sphere.DrawSubset(0);
 
             _device.RenderState.FillMode = FillMode.Solid;
-            double a = (Environment.TickCount * (2 * Math.PI)) / 50000;
+            double angle = (Environment.TickCount * (2 * Math.PI)) / 50000;
 
-            Matrix matrix = Matrix.RotationY(-(float)a);
+            Matrix matrix = Matrix.RotationY(-(float)angle);
             matrix = Matrix.Multiply(Matrix.Translation(-3.5f, -3, 6), matrix);
             _device.Transform.World = Matrix.Multiply(Matrix.Identity, matrix);
             _mesh3DText.DrawSubset(0);

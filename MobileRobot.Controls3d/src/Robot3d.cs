@@ -81,8 +81,7 @@ namespace MobileRobot.Controls3d
             //load mesh
             System.IO.MemoryStream stream = new System.IO.MemoryStream();
             System.IO.StreamWriter writer = new System.IO.StreamWriter(stream);
-            string sTemp=(string)engine.Resources.Models[robot.XModel.ModelName];
-            writer.Write(sTemp);
+            writer.Write((string)engine.Resources.Models[robot.XModel.ModelName]);
             writer.Flush();
             stream.Seek(0, System.IO.SeekOrigin.Begin);
 

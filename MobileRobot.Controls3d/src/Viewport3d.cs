@@ -185,19 +185,19 @@ namespace MobileRobot.Controls3d
 
             if (_worldRotation)
             {
-                _worldAngleLast.X = ((float)(y / 100)) + _worldAngleLast.X;
-                _worldAngleLast.Y = ((float)(x / 100)) + _worldAngleLast.Y;
+                _worldAngleLast.X = y / 100 + _worldAngleLast.X;
+                _worldAngleLast.Y = x / 100 + _worldAngleLast.Y;
             }
             if (_worldTranslation)
             {
-                _worldPosLast.X = ((float)(-x / 100)) + _worldPosLast.X;
-                _worldPosLast.Y = ((float)(y / 100)) + _worldPosLast.Y;
+                _worldPosLast.X = -x / 100 + _worldPosLast.X;
+                _worldPosLast.Y = y / 100 + _worldPosLast.Y;
             }
             if (_worldZoom)
             {
-                _worldPosLast.X = ((float)(-x / 100)) + _worldPosLast.X;
-                _worldPosLast.Y = ((float)(-y / 200)) + _worldPosLast.Y;
-                _worldPosLast.Z = ((float)(y / 100)) + _worldPosLast.Z;
+                _worldPosLast.X = -x / 100 + _worldPosLast.X;
+                _worldPosLast.Y = -y / 200 + _worldPosLast.Y;
+                _worldPosLast.Z = y / 100 + _worldPosLast.Z;
             }
 
             _worldPoint = e.Location;
@@ -214,19 +214,19 @@ namespace MobileRobot.Controls3d
 
             if (_worldRotation)
             {
-                _worldAngle.X = ((float)(y / 100)) + _worldAngleLast.X;
-                _worldAngle.Y = ((float)(x / 100)) + _worldAngleLast.Y;
+                _worldAngle.X = y / 100 + _worldAngleLast.X;
+                _worldAngle.Y = x / 100 + _worldAngleLast.Y;
             }
             if (_worldTranslation)
             {
-                _worldPos.X = ((float)(-x / 100)) + _worldPosLast.X;
-                _worldPos.Y = ((float)(y / 100)) + _worldPosLast.Y;
+                _worldPos.X = -x / 100 + _worldPosLast.X;
+                _worldPos.Y = y / 100 + _worldPosLast.Y;
             }
             if (_worldZoom)
             {
-                _worldPos.X = ((float)(-x / 100)) + _worldPosLast.X;
-                _worldPos.Y = ((float)(-y / 200)) + _worldPosLast.Y;
-                _worldPos.Z = ((float)(y / 100)) + _worldPosLast.Z;
+                _worldPos.X = -x / 100 + _worldPosLast.X;
+                _worldPos.Y = -y / 200 + _worldPosLast.Y;
+                _worldPos.Z = y / 100 + _worldPosLast.Z;
             }
 
             if (TransformWorld != null) TransformWorld(this, EventArgs.Empty);
@@ -304,7 +304,7 @@ namespace MobileRobot.Controls3d
 
         #region D3D Prototypes
 
-        private void InitializePresentParemeters(bool simple)
+        private void InitializePresentParameters(bool simple)
         {
             _presentParameters = new PresentParameters();
 
@@ -332,7 +332,7 @@ namespace MobileRobot.Controls3d
 
         private int CreateDevice(bool simple)
         {
-            InitializePresentParemeters(true);
+            InitializePresentParameters(true);
 
             int mode = 0;
 
@@ -509,8 +509,8 @@ namespace MobileRobot.Controls3d
             else
             {
                 //-- Get the aspect coordinates (to create the 'rotation' effect, to show that we are inside 3d)
-                double a = (Environment.TickCount * (2 * Math.PI)) / 50000;
-                Matrix viewTick = Matrix.RotationY((float)a);
+                double angle = (Environment.TickCount * (2 * Math.PI)) / 50000;
+                Matrix viewTick = Matrix.RotationY((float)angle);
                 //-- Set the matrix to not alter over time
                 _device.Transform.View = Matrix.Multiply(viewTick, view);
             }
@@ -570,7 +570,7 @@ namespace MobileRobot.Controls3d
         {
             if (_showHud) _tree3d.Draw();//-- Draws the 3d tree
 
-            foreach (Control3d i in _objects) i.Draw();//-- Draw the control (individual shape)
+            foreach (Control3d control in _objects) control.Draw();//-- Draw the control (individual shape)
         }
         #endregion
     }

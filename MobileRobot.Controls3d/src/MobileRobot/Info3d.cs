@@ -100,9 +100,9 @@ namespace MobileRobot
             long current = DateTime.Now.Ticks;
             long delta = current - _lastTime;
 
-            if (delta > 10000000)
+            if (delta > TimeSpan.TicksPerSecond)
             {
-                _frameRate = ((double)_frame / (double)delta) * 10000000.0f;
+                _frameRate = ((double)_frame / delta) * TimeSpan.TicksPerSecond;
 
                 _lastTime = current;
                 _frame = 0;
