@@ -34,7 +34,7 @@ namespace MobileRobot.Studio
       private ToolStripMenuItem viewToolStripMenuItem;
       private ToolStripMenuItem mi_Wire;
       private ToolStripMenuItem mi_Manual;
-      private ToolStripMenuItem editToolStripMenuItem;
+      private ToolStripMenuItem toolsToolStripMenuItem;
       private ToolStripMenuItem miWorldEditor;
       private ToolStripMenuItem miCommandEditor;
       private ToolStripMenuItem miPlanning;
@@ -48,7 +48,7 @@ namespace MobileRobot.Studio
       private ToolStripMenuItem mi_simPause;
       private ToolStripSeparator toolStripSeparator6;
       private SimulationControl simControl;
-      private ToolStripButton toolStripButton5;
+      private ToolStripButton tsWorldEditor;
       private ToolStripSeparator toolStripSeparator8;
       private ToolStripMenuItem mi_simFrame;
       private ToolStripMenuItem mi_simFirst;
@@ -60,7 +60,7 @@ namespace MobileRobot.Studio
       private ToolStripContainer toolStripContainer;
       private ToolStripSeparator toolStripSeparator9;
       private ToolStripMenuItem miProjectInfo;
-      private ToolStripButton toolStripButton1;
+      private ToolStripButton tsCommandEditor;
       private ToolStripStatusLabel tsFileName;
       private ToolStripButton tsRefresh;
       private ToolStripButton ts_Hud;
@@ -101,7 +101,7 @@ namespace MobileRobot.Studio
       private ToolStripMenuItem miSpeed7;
       private ToolStripMenuItem miRepeat;
       private ToolStripMenuItem helpToolStripMenuItem;
-      private ToolStripMenuItem btnHelp;
+      private ToolStripMenuItem miAbout;
 
       // Summary: Constructor
       public MainForm()
@@ -165,11 +165,11 @@ namespace MobileRobot.Studio
          miSpeed6                            = new ToolStripMenuItem ();
          miSpeed7                            = new ToolStripMenuItem ();
          miRepeat                            = new ToolStripMenuItem ();
-         editToolStripMenuItem               = new ToolStripMenuItem ();
+         toolsToolStripMenuItem               = new ToolStripMenuItem ();
          miWorldEditor                       = new ToolStripMenuItem ();
          miCommandEditor                     = new ToolStripMenuItem ();
          helpToolStripMenuItem               = new ToolStripMenuItem ();
-         btnHelp                             = new ToolStripMenuItem ();
+         miAbout                             = new ToolStripMenuItem ();
          statusStrip1                        = new StatusStrip ();
          tsFileName                          = new ToolStripStatusLabel ();
          tss_Main                            = new ToolStrip ();
@@ -182,8 +182,8 @@ namespace MobileRobot.Studio
          toolStripSeparator7                 = new ToolStripSeparator ();
          tsBuildRRT                          = new ToolStripButton ();
          toolStripSeparator6                 = new ToolStripSeparator ();
-         toolStripButton5                    = new ToolStripButton ();
-         toolStripButton1                    = new ToolStripButton ();
+         tsWorldEditor                    = new ToolStripButton ();
+         tsCommandEditor                    = new ToolStripButton ();
          toolStripSeparator11                = new ToolStripSeparator ();
          ts_simFirst                         = new ToolStripButton ();
          ts_simPrevious                      = new ToolStripButton ();
@@ -218,7 +218,7 @@ namespace MobileRobot.Studio
          //
          // menuStrip1
          //
-         menuStrip1.Items.AddRange (new ToolStripItem[] {fileToolStripMenuItem, viewToolStripMenuItem, miPlanning, miSimulation, editToolStripMenuItem, helpToolStripMenuItem});
+         menuStrip1.Items.AddRange (new ToolStripItem[] {fileToolStripMenuItem, viewToolStripMenuItem, miPlanning, miSimulation, toolsToolStripMenuItem, helpToolStripMenuItem});
          menuStrip1.Location = new System.Drawing.Point (0, 0);
          menuStrip1.Name     = "menuStrip1";
          menuStrip1.Size     = new System.Drawing.Size (492, 24);
@@ -545,12 +545,12 @@ namespace MobileRobot.Studio
          miRepeat.Text = "Repeat";
          miRepeat.Click += new EventHandler (this.ts_simRepeat_Click);
          //
-         // editToolStripMenuItem
+         // toolsToolStripMenuItem
          //
-         editToolStripMenuItem.DropDownItems.AddRange (new ToolStripItem[] {miWorldEditor, miCommandEditor});
-         editToolStripMenuItem.Name = "editToolStripMenuItem";
-         editToolStripMenuItem.Size = new System.Drawing.Size (44, 20);
-         editToolStripMenuItem.Text = "Tools";
+         toolsToolStripMenuItem.DropDownItems.AddRange (new ToolStripItem[] {miWorldEditor, miCommandEditor});
+         toolsToolStripMenuItem.Name = "toolsToolStripMenuItem";
+         toolsToolStripMenuItem.Size = new System.Drawing.Size (44, 20);
+         toolsToolStripMenuItem.Text = "Tools";
          //
          // miWorldEditor
          //
@@ -572,18 +572,18 @@ namespace MobileRobot.Studio
          //
          // helpToolStripMenuItem
          //
-         helpToolStripMenuItem.DropDownItems.AddRange (new ToolStripItem[] {btnHelp});
+         helpToolStripMenuItem.DropDownItems.AddRange (new ToolStripItem[] {miAbout});
          helpToolStripMenuItem.Name = "helpToolStripMenuItem";
          helpToolStripMenuItem.Size = new System.Drawing.Size (40, 20);
          helpToolStripMenuItem.Text = "Help";
          //
-         // btnHelp
+         // miAbout
          //
-         btnHelp.Image = global::MobileRobot.Studio.Properties.Resources.help;
-         btnHelp.Name = "btnHelp";
-         btnHelp.Size = new System.Drawing.Size(126, 22);
-         btnHelp.Text = "About...";
-         btnHelp.Click += new System.EventHandler(btnHelp_Click);
+         miAbout.Image = global::MobileRobot.Studio.Properties.Resources.help;
+         miAbout.Name = "miAbout";
+         miAbout.Size = new System.Drawing.Size(126, 22);
+         miAbout.Text = "About...";
+         miAbout.Click += new System.EventHandler(btnHelp_Click);
          //
          // statusStrip1
          //
@@ -604,8 +604,8 @@ namespace MobileRobot.Studio
          //
          tss_Main.Dock = DockStyle.None;
          tss_Main.Items.AddRange (new ToolStripItem[] {tsLoad, tsRefresh, toolStripSeparator8, ts_Hud, ts_Wire,
-                                  ts_manual, toolStripSeparator7, tsBuildRRT, toolStripSeparator6, toolStripButton5, 
-                                  toolStripButton1, toolStripSeparator11, ts_simFirst,ts_simPrevious, ts_simNext,
+                                  ts_manual, toolStripSeparator7, tsBuildRRT, toolStripSeparator6, tsWorldEditor, 
+                                  tsCommandEditor, toolStripSeparator11, ts_simFirst,ts_simPrevious, ts_simNext,
                                   ts_simLast, ts_simStart, ts_simPause, ts_simStop, ts_simSpeed, ts_simRepeat,
                                   toolStripSeparator2, tsZoomMinus, tsZoomPlus});
          tss_Main.Location = new System.Drawing.Point (3, 0);
@@ -693,29 +693,29 @@ namespace MobileRobot.Studio
          toolStripSeparator6.Name = "toolStripSeparator6";
          toolStripSeparator6.Size = new System.Drawing.Size (6, 25);
          //                          
-         // toolStripButton5
+         // tsWorldEditor
          //                            
-         toolStripButton5.DisplayStyle = ToolStripItemDisplayStyle.Image;
-         toolStripButton5.Image = global::MobileRobot.Studio.Properties.Resources.rrt;
-         toolStripButton5.ImageTransparentColor = System.Drawing.Color.Magenta;
-         toolStripButton5.Name = "toolStripButton5";
-         toolStripButton5.Size = new System.Drawing.Size(23, 22);
-         toolStripButton5.Text = "World editor...";
-         toolStripButton5.TextAlign = ContentAlignment.BottomCenter;
-         toolStripButton5.TextImageRelation = TextImageRelation.ImageAboveText;
-         toolStripButton5.Click += new System.EventHandler(this.miWorldEditor_Click);
+         tsWorldEditor.DisplayStyle = ToolStripItemDisplayStyle.Image;
+         tsWorldEditor.Image = global::MobileRobot.Studio.Properties.Resources.rrt;
+         tsWorldEditor.ImageTransparentColor = System.Drawing.Color.Magenta;
+         tsWorldEditor.Name = "tsWorldEditor";
+         tsWorldEditor.Size = new System.Drawing.Size(23, 22);
+         tsWorldEditor.Text = "World editor...";
+         tsWorldEditor.TextAlign = ContentAlignment.BottomCenter;
+         tsWorldEditor.TextImageRelation = TextImageRelation.ImageAboveText;
+         tsWorldEditor.Click += new System.EventHandler(this.miWorldEditor_Click);
          //                          
-         // toolStripButton1
+         // tsCommandEditor
          //                            
-         toolStripButton1.DisplayStyle = ToolStripItemDisplayStyle.Image;
-         toolStripButton1.Image = global::MobileRobot.Studio.Properties.Resources.compile;
-         toolStripButton1.ImageTransparentColor = System.Drawing.Color.Magenta;
-         toolStripButton1.Name = "toolStripButton1";
-         toolStripButton1.Size = new System.Drawing.Size(23, 22);
-         toolStripButton1.Text = "Command editor...";
-         toolStripButton1.TextAlign = ContentAlignment.BottomCenter;
-         toolStripButton1.TextImageRelation = TextImageRelation.ImageAboveText;
-         toolStripButton1.Click += new System.EventHandler(this.miCommandEditor_Click);
+         tsCommandEditor.DisplayStyle = ToolStripItemDisplayStyle.Image;
+         tsCommandEditor.Image = global::MobileRobot.Studio.Properties.Resources.compile;
+         tsCommandEditor.ImageTransparentColor = System.Drawing.Color.Magenta;
+         tsCommandEditor.Name = "tsCommandEditor";
+         tsCommandEditor.Size = new System.Drawing.Size(23, 22);
+         tsCommandEditor.Text = "Command editor...";
+         tsCommandEditor.TextAlign = ContentAlignment.BottomCenter;
+         tsCommandEditor.TextImageRelation = TextImageRelation.ImageAboveText;
+         tsCommandEditor.Click += new System.EventHandler(this.miCommandEditor_Click);
          //
          // toolStripSeparator11
          //
@@ -1022,11 +1022,11 @@ namespace MobileRobot.Studio
       // Summary: Action. Initialize and show sub-editor
       private void miWorldEditor_Click (object sender, EventArgs e)
       {
-         WorldEditor WorldEditor = new WorldEditor (_engine.ProjectFileName);
-         WorldEditor.StartPosition = FormStartPosition.CenterParent;
+         WorldEditor worldEditor = new WorldEditor (_engine.ProjectFileName);
+         worldEditor.StartPosition = FormStartPosition.CenterParent;
          //--------------------------------------------------------------------------
-         WorldEditor.LoadProject ();               
-         WorldEditor.Show ();         
+         worldEditor.LoadProject ();               
+         worldEditor.Show ();         
       }
       // Summary: Action. Initialize and show sub-editor
       private void miCommandEditor_Click(object sender, EventArgs e)
@@ -1187,8 +1187,7 @@ namespace MobileRobot.Studio
       private void LoadProject(string fileName)
       {           
          #region Check file
-         bool IsFileExist = File.Exists (fileName);
-         if (!IsFileExist)
+         if (!File.Exists (fileName))
          {
             MessageBox.Show ("File \"" + fileName + "\" is not exist!", this.Text, 
                               MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -1350,11 +1349,11 @@ namespace MobileRobot.Studio
       // Summary: Action. Builds RRT's
       private void miBuildRRT_Click(object sender, EventArgs e)
       {
-         RrtsEditor rtsEditor = new RrtsEditor (_engine);                                       
+         RrtsEditor rrtsEditor = new RrtsEditor (_engine);                                       
          miClearRRT.Enabled   = true;
                                     
 
-         rtsEditor.Show ();
+         rrtsEditor.Show ();
       }
       // Summary: Action. Clears RRT's
       private void miClearRRT_Click(object sender, EventArgs e)

@@ -61,7 +61,7 @@ namespace MobileRobot.Tests
 
                 string about = null;
                 using (WinForms.Answer(f => f is About && (about = WinForms.Field<Label>(f, "lblName").Text) != null && (f.DialogResult = DialogResult.OK) == DialogResult.OK))
-                    WinForms.Field<ToolStripMenuItem>(form, "btnHelp").PerformClick();
+                    WinForms.Field<ToolStripMenuItem>(form, "miAbout").PerformClick();
                 Assert.StartsWith("Mobile robot studio", about);
 
                 ToolStripItem[] toolbar = WinForms.Field<ToolStrip>(form, "tss_Main").Items.Cast<ToolStripItem>().ToArray();
