@@ -206,7 +206,7 @@ namespace MobileRobot.Tests
                         f.DialogResult = DialogResult.Cancel;
                         return true;
                     }))
-                        WinForms.Field<ToolStripMenuItem>(editor, "miPoly3").PerformClick();
+                        WinForms.Field<ToolStripMenuItem>(editor, "miNGon").PerformClick();
                     Assert.True(refused);
                     Assert.Equal(controls, world.Controls.OfType<PolygonControl>().Count());
 
@@ -217,7 +217,7 @@ namespace MobileRobot.Tests
                         WinForms.Field<Button>(f, "btnOk").PerformClick();
                         return true;
                     }))
-                        WinForms.Field<ToolStripMenuItem>(editor, "miPoly2").PerformClick();
+                        WinForms.Field<ToolStripMenuItem>(editor, "miSquare").PerformClick();
                     Assert.Equal(controls + 1, world.Controls.OfType<PolygonControl>().Count());
 
                     WinForms.Field<ToolStripMenuItem>(editor, "miSave").PerformClick();

@@ -17,8 +17,8 @@ namespace MobileRobot.Studio.Editors
     {
         private MobileRobotEngine _engine = null;
         private double _zoomFactor;
-        private RobotControl _robotControl1 = null;
-        private RobotControl _robotControl2 = null;
+        private RobotControl _robotStartControl = null;
+        private RobotControl _robotEndControl = null;
 
         private IContainer components = null;
 
@@ -31,11 +31,11 @@ namespace MobileRobot.Studio.Editors
         private MenuStrip menuMain;
         private ToolStripMenuItem fileToolStripMenuItem;
         private ToolStripSeparator toolStripSeparator1;
-        private ToolStripButton tsPoly1;
-        private ToolStripButton tsPoly2;
-        private ToolStripButton tsPoly3;
-        private ToolStripButton tsPoly4;
-        private ToolStripButton tsPoly5;
+        private ToolStripButton tsTriangle;
+        private ToolStripButton tsSquare;
+        private ToolStripButton tsNGon;
+        private ToolStripButton tsCircle;
+        private ToolStripButton tsStar;
         private ToolStripMenuItem miNew;
         private ToolStripMenuItem miOpen;
         private ToolStripSeparator toolStripSeparator2;
@@ -65,11 +65,11 @@ namespace MobileRobot.Studio.Editors
         private ToolStripSeparator toolStripSeparator12;
         private ToolStripMenuItem miWorld;
         private ToolStripMenuItem miAddObject;
-        private ToolStripMenuItem miPoly1;
-        private ToolStripMenuItem miPoly2;
-        private ToolStripMenuItem miPoly3;
-        private ToolStripMenuItem miPoly4;
-        private ToolStripMenuItem miPoly5;
+        private ToolStripMenuItem miTriangle;
+        private ToolStripMenuItem miSquare;
+        private ToolStripMenuItem miNGon;
+        private ToolStripMenuItem miCircle;
+        private ToolStripMenuItem miStar;
         private FormViewState viewState;
         private WorldControl worldControl;
         private ToolStripStatusLabel tsName;
@@ -99,7 +99,7 @@ namespace MobileRobot.Studio.Editors
         private ToolStripSeparator toolStripSeparator6;
         private ToolStripMenuItem miProjectInfo;
         private ToolStripStatusLabel tsLocation;
-        private ToolStripStatusLabel tsMouse2;
+        private ToolStripStatusLabel tsMouseWorld;
         private ToolStripStatusLabel tsMouse;
 
         public PolygonControl ActivePolygon
@@ -167,8 +167,8 @@ namespace MobileRobot.Studio.Editors
                     AddPolygonControl(block, false);
 
                 Robot robot = _engine.RobotModel.Robots[0];
-                _robotControl1 = AddRobotControl(robot, robot.PolygonStart, Color.Cyan);
-                _robotControl2 = AddRobotControl(robot, robot.PolygonEnd, Color.Olive);
+                _robotStartControl = AddRobotControl(robot, robot.PolygonStart, Color.Cyan);
+                _robotEndControl = AddRobotControl(robot, robot.PolygonEnd, Color.Olive);
 
                 worldControl.Focus();
 
@@ -210,13 +210,13 @@ namespace MobileRobot.Studio.Editors
                 {
                     PolygonControl pc = control as PolygonControl;
                     Block block = pc.Tag as Block;
-                    block.Polygon = GetTrPolygon(pc);
+                    block.Polygon = GetTransformedPolygon(pc);
                     block.Visible = pc.EnableObject;
                     _engine.Model.Objects.Add(block);
                 }
             Robot robot = _engine.RobotModel.Robots[0];
-            Polygon start = GetTrPolygon(_robotControl1);
-            Polygon end = GetTrPolygon(_robotControl2);
+            Polygon start = GetTransformedPolygon(_robotStartControl);
+            Polygon end = GetTransformedPolygon(_robotEndControl);
 
             robot.ConfStart.Location = start.Center;
             robot.ConfEnd.Location = end.Center;
@@ -226,7 +226,7 @@ namespace MobileRobot.Studio.Editors
             robot.Polygon = start;
         }
 
-        public Polygon GetTrPolygon(PolygonControl pc)
+        public Polygon GetTransformedPolygon(PolygonControl pc)
         {
             Polygon poly = pc.Polygon.Clone();
             double trX = pc.StartOffset.X / _zoomFactor;
@@ -279,7 +279,6 @@ namespace MobileRobot.Studio.Editors
 
         private void AddPolygonControl(Block block, bool focus)
         {
-            Wall wall = _engine.Model.Wall;
             PolygonControl pc = new PolygonControl();
 
             pc.Tag = block;
@@ -311,7 +310,6 @@ namespace MobileRobot.Studio.Editors
 
         private RobotControl AddRobotControl(Robot robot, Polygon poly, Color color)
         {
-            Wall wall = _engine.Model.Wall;
             RobotControl pc = new RobotControl();
 
             pc.Tag = robot;
@@ -430,7 +428,7 @@ namespace MobileRobot.Studio.Editors
                                              worldControl.LineX,
                                              worldControl.LineY);
 
-                tsMouse2.Text = string.Format("X={0:F2} Y={1:F2}",
+                tsMouseWorld.Text = string.Format("X={0:F2} Y={1:F2}",
                                               worldControl.LineX/worldControl.ZoomX + worldControl.Polygon.MinX,
                                               -worldControl.LineY/worldControl.ZoomY - worldControl.Polygon.MinY);
             }
@@ -444,7 +442,7 @@ namespace MobileRobot.Studio.Editors
                                              worldControl.LineX,
                                              worldControl.LineY);
 
-                tsMouse2.Text = string.Format("X={0:F2} Y={1:F2}",
+                tsMouseWorld.Text = string.Format("X={0:F2} Y={1:F2}",
                                               worldControl.LineX/worldControl.ZoomX + worldControl.Polygon.MinX,
                                               -worldControl.LineY/worldControl.ZoomY - worldControl.Polygon.MinY);
             }
@@ -460,7 +458,7 @@ namespace MobileRobot.Studio.Editors
             (sender as PolygonControl).Draging = false;
         }
 
-        private void miPoly1_Click(object sender, EventArgs e)
+        private void miTriangle_Click(object sender, EventArgs e)
         {
             if (_engine.IsModelLoaded)
             {
@@ -479,7 +477,7 @@ namespace MobileRobot.Studio.Editors
             }
         }
 
-        private void miPoly2_Click(object sender, EventArgs e)
+        private void miSquare_Click(object sender, EventArgs e)
         {
             if (_engine.IsModelLoaded)
             {
@@ -498,7 +496,7 @@ namespace MobileRobot.Studio.Editors
             }
         }
 
-        private void miPoly3_Click(object sender, EventArgs e)
+        private void miNGon_Click(object sender, EventArgs e)
         {
             if (_engine.IsModelLoaded)
             {
@@ -515,7 +513,7 @@ namespace MobileRobot.Studio.Editors
             }
         }
 
-        private void miPoly4_Click(object sender, EventArgs e)
+        private void miCircle_Click(object sender, EventArgs e)
         {
             if (_engine.IsModelLoaded)
             {
@@ -533,7 +531,7 @@ namespace MobileRobot.Studio.Editors
             }
         }
 
-        private void miPoly5_Click(object sender, EventArgs e)
+        private void miStar_Click(object sender, EventArgs e)
         {
             if (_engine.IsModelLoaded)
             {
@@ -710,8 +708,8 @@ namespace MobileRobot.Studio.Editors
                     AddPolygonControl(block, false);
 
                 Robot robot = _engine.RobotModel.Robots[0];
-                _robotControl1 = AddRobotControl(robot, robot.PolygonStart, Color.Cyan);
-                _robotControl2 = AddRobotControl(robot, robot.PolygonEnd, Color.Olive);
+                _robotStartControl = AddRobotControl(robot, robot.PolygonStart, Color.Cyan);
+                _robotEndControl = AddRobotControl(robot, robot.PolygonEnd, Color.Olive);
                 
                 worldControl.ResumeLayout();
             }
@@ -747,11 +745,11 @@ namespace MobileRobot.Studio.Editors
             this.scrollablePanel = new MobileRobot.Controls.ScrollablePanel();
             this.worldControl = new MobileRobot.Controls.WorldControl();
             this.tsToolBox = new System.Windows.Forms.ToolStrip();
-            this.tsPoly1 = new System.Windows.Forms.ToolStripButton();
-            this.tsPoly2 = new System.Windows.Forms.ToolStripButton();
-            this.tsPoly3 = new System.Windows.Forms.ToolStripButton();
-            this.tsPoly4 = new System.Windows.Forms.ToolStripButton();
-            this.tsPoly5 = new System.Windows.Forms.ToolStripButton();
+            this.tsTriangle = new System.Windows.Forms.ToolStripButton();
+            this.tsSquare = new System.Windows.Forms.ToolStripButton();
+            this.tsNGon = new System.Windows.Forms.ToolStripButton();
+            this.tsCircle = new System.Windows.Forms.ToolStripButton();
+            this.tsStar = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.menuMain = new System.Windows.Forms.MenuStrip();
             this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -785,11 +783,11 @@ namespace MobileRobot.Studio.Editors
             this.miMoveDown = new System.Windows.Forms.ToolStripMenuItem();
             this.miWorld = new System.Windows.Forms.ToolStripMenuItem();
             this.miAddObject = new System.Windows.Forms.ToolStripMenuItem();
-            this.miPoly1 = new System.Windows.Forms.ToolStripMenuItem();
-            this.miPoly2 = new System.Windows.Forms.ToolStripMenuItem();
-            this.miPoly3 = new System.Windows.Forms.ToolStripMenuItem();
-            this.miPoly4 = new System.Windows.Forms.ToolStripMenuItem();
-            this.miPoly5 = new System.Windows.Forms.ToolStripMenuItem();
+            this.miTriangle = new System.Windows.Forms.ToolStripMenuItem();
+            this.miSquare = new System.Windows.Forms.ToolStripMenuItem();
+            this.miNGon = new System.Windows.Forms.ToolStripMenuItem();
+            this.miCircle = new System.Windows.Forms.ToolStripMenuItem();
+            this.miStar = new System.Windows.Forms.ToolStripMenuItem();
             this.tsMain = new System.Windows.Forms.ToolStrip();
             this.tsNew = new System.Windows.Forms.ToolStripButton();
             this.tsOpen = new System.Windows.Forms.ToolStripButton();
@@ -818,7 +816,7 @@ namespace MobileRobot.Studio.Editors
             this.tsLocation = new System.Windows.Forms.ToolStripStatusLabel();
             this.tsZoom = new System.Windows.Forms.ToolStripStatusLabel();
             this.tsMouse = new System.Windows.Forms.ToolStripStatusLabel();
-            this.tsMouse2 = new System.Windows.Forms.ToolStripStatusLabel();
+            this.tsMouseWorld = new System.Windows.Forms.ToolStripStatusLabel();
             this.tsFileName = new System.Windows.Forms.ToolStripStatusLabel();
             this.pickBox = new MobileRobot.Controls.PickBox();
             this.viewState = new MobileRobot.Controls.FormViewState(this.components);
@@ -905,66 +903,66 @@ namespace MobileRobot.Studio.Editors
             // 
             this.tsToolBox.Dock = System.Windows.Forms.DockStyle.None;
             this.tsToolBox.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.tsPoly1,
-            this.tsPoly2,
-            this.tsPoly3,
-            this.tsPoly4,
-            this.tsPoly5,
+            this.tsTriangle,
+            this.tsSquare,
+            this.tsNGon,
+            this.tsCircle,
+            this.tsStar,
             this.toolStripSeparator1});
             this.tsToolBox.Location = new System.Drawing.Point(0, 3);
             this.tsToolBox.Name = "tsToolBox";
             this.tsToolBox.Size = new System.Drawing.Size(50, 197);
             this.tsToolBox.TabIndex = 1;
             // 
-            // tsPoly1
+            // tsTriangle
             // 
-            this.tsPoly1.Image = global::MobileRobot.Studio.Properties.Resources.poly1;
-            this.tsPoly1.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.tsPoly1.Name = "tsPoly1";
-            this.tsPoly1.Size = new System.Drawing.Size(48, 33);
-            this.tsPoly1.Text = "Triangle";
-            this.tsPoly1.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
-            this.tsPoly1.Click += new System.EventHandler(this.miPoly1_Click);
+            this.tsTriangle.Image = global::MobileRobot.Studio.Properties.Resources.poly1;
+            this.tsTriangle.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tsTriangle.Name = "tsTriangle";
+            this.tsTriangle.Size = new System.Drawing.Size(48, 33);
+            this.tsTriangle.Text = "Triangle";
+            this.tsTriangle.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.tsTriangle.Click += new System.EventHandler(this.miTriangle_Click);
             // 
-            // tsPoly2
+            // tsSquare
             // 
-            this.tsPoly2.Image = global::MobileRobot.Studio.Properties.Resources.poly2;
-            this.tsPoly2.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.tsPoly2.Name = "tsPoly2";
-            this.tsPoly2.Size = new System.Drawing.Size(48, 33);
-            this.tsPoly2.Text = "Square";
-            this.tsPoly2.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
-            this.tsPoly2.Click += new System.EventHandler(this.miPoly2_Click);
+            this.tsSquare.Image = global::MobileRobot.Studio.Properties.Resources.poly2;
+            this.tsSquare.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tsSquare.Name = "tsSquare";
+            this.tsSquare.Size = new System.Drawing.Size(48, 33);
+            this.tsSquare.Text = "Square";
+            this.tsSquare.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.tsSquare.Click += new System.EventHandler(this.miSquare_Click);
             // 
-            // tsPoly3
+            // tsNGon
             // 
-            this.tsPoly3.Image = global::MobileRobot.Studio.Properties.Resources.poly3;
-            this.tsPoly3.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.tsPoly3.Name = "tsPoly3";
-            this.tsPoly3.Size = new System.Drawing.Size(48, 33);
-            this.tsPoly3.Text = "N-Gon";
-            this.tsPoly3.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
-            this.tsPoly3.Click += new System.EventHandler(this.miPoly3_Click);
+            this.tsNGon.Image = global::MobileRobot.Studio.Properties.Resources.poly3;
+            this.tsNGon.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tsNGon.Name = "tsNGon";
+            this.tsNGon.Size = new System.Drawing.Size(48, 33);
+            this.tsNGon.Text = "N-Gon";
+            this.tsNGon.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.tsNGon.Click += new System.EventHandler(this.miNGon_Click);
             // 
-            // tsPoly4
+            // tsCircle
             // 
-            this.tsPoly4.Image = global::MobileRobot.Studio.Properties.Resources.poly4;
-            this.tsPoly4.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.tsPoly4.Name = "tsPoly4";
-            this.tsPoly4.Size = new System.Drawing.Size(48, 33);
-            this.tsPoly4.Text = "Circle";
-            this.tsPoly4.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
-            this.tsPoly4.Click += new System.EventHandler(this.miPoly4_Click);
+            this.tsCircle.Image = global::MobileRobot.Studio.Properties.Resources.poly4;
+            this.tsCircle.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tsCircle.Name = "tsCircle";
+            this.tsCircle.Size = new System.Drawing.Size(48, 33);
+            this.tsCircle.Text = "Circle";
+            this.tsCircle.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.tsCircle.Click += new System.EventHandler(this.miCircle_Click);
             // 
-            // tsPoly5
+            // tsStar
             // 
-            this.tsPoly5.Image = global::MobileRobot.Studio.Properties.Resources.poly5;
-            this.tsPoly5.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.tsPoly5.Name = "tsPoly5";
-            this.tsPoly5.Size = new System.Drawing.Size(48, 33);
-            this.tsPoly5.Text = "Star";
-            this.tsPoly5.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
-            this.tsPoly5.Click += new System.EventHandler(this.miPoly5_Click);
+            this.tsStar.Image = global::MobileRobot.Studio.Properties.Resources.poly5;
+            this.tsStar.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tsStar.Name = "tsStar";
+            this.tsStar.Size = new System.Drawing.Size(48, 33);
+            this.tsStar.Text = "Star";
+            this.tsStar.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.tsStar.Click += new System.EventHandler(this.miStar_Click);
             // 
             // toolStripSeparator1
             // 
@@ -1245,55 +1243,55 @@ namespace MobileRobot.Studio.Editors
             // miAddObject
             // 
             this.miAddObject.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.miPoly1,
-            this.miPoly2,
-            this.miPoly3,
-            this.miPoly4,
-            this.miPoly5});
+            this.miTriangle,
+            this.miSquare,
+            this.miNGon,
+            this.miCircle,
+            this.miStar});
             this.miAddObject.Image = global::MobileRobot.Studio.Properties.Resources.poly1;
             this.miAddObject.Name = "miAddObject";
             this.miAddObject.Size = new System.Drawing.Size(137, 22);
             this.miAddObject.Text = "Add object";
             // 
-            // miPoly1
+            // miTriangle
             // 
-            this.miPoly1.Image = global::MobileRobot.Studio.Properties.Resources.poly1;
-            this.miPoly1.Name = "miPoly1";
-            this.miPoly1.Size = new System.Drawing.Size(123, 22);
-            this.miPoly1.Text = "Triangle";
-            this.miPoly1.Click += new System.EventHandler(this.miPoly1_Click);
+            this.miTriangle.Image = global::MobileRobot.Studio.Properties.Resources.poly1;
+            this.miTriangle.Name = "miTriangle";
+            this.miTriangle.Size = new System.Drawing.Size(123, 22);
+            this.miTriangle.Text = "Triangle";
+            this.miTriangle.Click += new System.EventHandler(this.miTriangle_Click);
             // 
-            // miPoly2
+            // miSquare
             // 
-            this.miPoly2.Image = global::MobileRobot.Studio.Properties.Resources.poly2;
-            this.miPoly2.Name = "miPoly2";
-            this.miPoly2.Size = new System.Drawing.Size(123, 22);
-            this.miPoly2.Text = "Square";
-            this.miPoly2.Click += new System.EventHandler(this.miPoly2_Click);
+            this.miSquare.Image = global::MobileRobot.Studio.Properties.Resources.poly2;
+            this.miSquare.Name = "miSquare";
+            this.miSquare.Size = new System.Drawing.Size(123, 22);
+            this.miSquare.Text = "Square";
+            this.miSquare.Click += new System.EventHandler(this.miSquare_Click);
             // 
-            // miPoly3
+            // miNGon
             // 
-            this.miPoly3.Image = global::MobileRobot.Studio.Properties.Resources.poly3;
-            this.miPoly3.Name = "miPoly3";
-            this.miPoly3.Size = new System.Drawing.Size(123, 22);
-            this.miPoly3.Text = "N-Gon";
-            this.miPoly3.Click += new System.EventHandler(this.miPoly3_Click);
+            this.miNGon.Image = global::MobileRobot.Studio.Properties.Resources.poly3;
+            this.miNGon.Name = "miNGon";
+            this.miNGon.Size = new System.Drawing.Size(123, 22);
+            this.miNGon.Text = "N-Gon";
+            this.miNGon.Click += new System.EventHandler(this.miNGon_Click);
             // 
-            // miPoly4
+            // miCircle
             // 
-            this.miPoly4.Image = global::MobileRobot.Studio.Properties.Resources.poly4;
-            this.miPoly4.Name = "miPoly4";
-            this.miPoly4.Size = new System.Drawing.Size(123, 22);
-            this.miPoly4.Text = "Circle";
-            this.miPoly4.Click += new System.EventHandler(this.miPoly4_Click);
+            this.miCircle.Image = global::MobileRobot.Studio.Properties.Resources.poly4;
+            this.miCircle.Name = "miCircle";
+            this.miCircle.Size = new System.Drawing.Size(123, 22);
+            this.miCircle.Text = "Circle";
+            this.miCircle.Click += new System.EventHandler(this.miCircle_Click);
             // 
-            // miPoly5
+            // miStar
             // 
-            this.miPoly5.Image = global::MobileRobot.Studio.Properties.Resources.poly5;
-            this.miPoly5.Name = "miPoly5";
-            this.miPoly5.Size = new System.Drawing.Size(123, 22);
-            this.miPoly5.Text = "Star";
-            this.miPoly5.Click += new System.EventHandler(this.miPoly5_Click);
+            this.miStar.Image = global::MobileRobot.Studio.Properties.Resources.poly5;
+            this.miStar.Name = "miStar";
+            this.miStar.Size = new System.Drawing.Size(123, 22);
+            this.miStar.Text = "Star";
+            this.miStar.Click += new System.EventHandler(this.miStar_Click);
             // 
             // tsMain
             // 
@@ -1550,7 +1548,7 @@ namespace MobileRobot.Studio.Editors
             this.tsLocation,
             this.tsZoom,
             this.tsMouse,
-            this.tsMouse2,
+            this.tsMouseWorld,
             this.tsFileName});
             this.statusStrip.Location = new System.Drawing.Point(0, 393);
             this.statusStrip.Name = "statusStrip";
@@ -1587,13 +1585,13 @@ namespace MobileRobot.Studio.Editors
             this.tsMouse.Size = new System.Drawing.Size(42, 17);
             this.tsMouse.Text = "Mouse";
             // 
-            // tsMouse2
+            // tsMouseWorld
             // 
-            this.tsMouse2.BorderSides = System.Windows.Forms.ToolStripStatusLabelBorderSides.Right;
-            this.tsMouse2.ForeColor = System.Drawing.SystemColors.ControlText;
-            this.tsMouse2.Name = "tsMouse2";
-            this.tsMouse2.Size = new System.Drawing.Size(48, 17);
-            this.tsMouse2.Text = "Mouse2";
+            this.tsMouseWorld.BorderSides = System.Windows.Forms.ToolStripStatusLabelBorderSides.Right;
+            this.tsMouseWorld.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.tsMouseWorld.Name = "tsMouseWorld";
+            this.tsMouseWorld.Size = new System.Drawing.Size(48, 17);
+            this.tsMouseWorld.Text = "Mouse2";
             // 
             // tsFileName
             // 
