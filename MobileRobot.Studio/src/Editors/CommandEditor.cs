@@ -449,10 +449,10 @@ namespace MobileRobot.Studio.Editors
 
 				for (int i = 0; i < errors.Length; i++)
 				{
-					int x = this._parser.CompileErrorLine[i];
+					int line = this._parser.CompileErrorLine[i];
 					// Error entries are zero-based indexes into SourceData and are shown
 					// one-based: index 4 appears as "Line: 5" followed by that line's text.
-					errors[i] = String.Format("Line: {0}; Code: {1}", x + 1, this._parser.SourceData[x]);
+					errors[i] = String.Format("Line: {0}; Code: {1}", line + 1, this._parser.SourceData[line]);
 				} // for i
 
 				string s = "Compile error!" + Environment.NewLine + String.Join(Environment.NewLine, errors);
@@ -478,10 +478,10 @@ namespace MobileRobot.Studio.Editors
 
 					for (int i = 0; i < errors.Length; i++)
 					{
-						int x = this._parser.ExecuteErrorLine[i];
+						int line = this._parser.ExecuteErrorLine[i];
 						// Uses the same zero-based to one-based numbering as the compile errors
 						// above.
-						errors[i] = String.Format("Line: {0}; Code: {1}", x + 1, this._parser.SourceData[x]);
+						errors[i] = String.Format("Line: {0}; Code: {1}", line + 1, this._parser.SourceData[line]);
 					} // for i
 
 					string s = "Execute error!" + Environment.NewLine + String.Join(Environment.NewLine, errors);

@@ -58,7 +58,7 @@ namespace MobileRobot.Studio.Editors
             if (_rrt.PathFinded)
             {
                 try { treeData.ClearSelection(); treeData.Rows[simControl.CurrentFrame].Selected = true; }
-                catch { };
+                catch { }
             }
             switch (state)
             {
@@ -143,7 +143,7 @@ namespace MobileRobot.Studio.Editors
                     treeData.Rows.Add(config.LocationX, config.LocationY, config.Angle);
                 }
 
-                lblPathLen.Text = string.Format("{0} / {1}   ({2:F2}%)", _rrt.Path.Count, _rrt.Tree.Count, (((double)_rrt.Path.Count) / ((double)(_rrt.Tree.Count))) * 100.0);
+                lblPathLen.Text = string.Format("{0} / {1}   ({2:F2}%)", _rrt.Path.Count, _rrt.Tree.Count, (double)_rrt.Path.Count / _rrt.Tree.Count * 100.0);
                 lblPathFinded.Text = "Path finded";
                 lblPathFinded.ForeColor = Color.Green;
                 btnOk.Focus();
