@@ -583,7 +583,7 @@ namespace MobileRobot.Studio
          miAbout.Name = "miAbout";
          miAbout.Size = new System.Drawing.Size(126, 22);
          miAbout.Text = "About...";
-         miAbout.Click += new System.EventHandler(btnHelp_Click);
+         miAbout.Click += new System.EventHandler(miAbout_Click);
          //
          // statusStrip1
          //
@@ -1391,7 +1391,7 @@ namespace MobileRobot.Studio
       }
       #endregion      
       // Summary: Action. Display program information
-      void btnHelp_Click(object sender, EventArgs e)
+      void miAbout_Click(object sender, EventArgs e)
       {         
          About about = new About ();         
          about.ShowDialog ();
